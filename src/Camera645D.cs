@@ -1,0 +1,119 @@
+using System.IO.Ports;
+
+namespace PK_Tether {
+    /// <summary>
+    /// Model class for the 645D. White-balance masks are not set here, so the ones from kCamera
+    /// stay in effect.
+    /// </summary>
+    public class Camera645D : kCamera {
+        /// <summary>
+        /// Entries are indexed by the camera's resolution value, and the trailing "" keeps the last
+        /// index in range.
+        /// </summary>
+        private string[] k645DjpegResolutionTab = {
+            "L", "M", "S", ""
+        };
+
+        private string[] k645DjpegQualityTab = {
+            "* * *", "* *", "*", ""
+        };
+
+        /// <summary>
+        /// A 1 allows the drive mode at that index. The array length must match the shared
+        /// drive-mode list.
+        /// </summary>
+        private int[] k645DdriveModeTabMask = {
+            1, 1, 1, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 1
+        };
+
+        /// <summary>
+        /// Only slot 0 of flashModeTabMask is replaced.
+        /// </summary>
+        private int[] k645DflashModeTabMask = {
+            1, 1, 0, 0, 0, 1, 1, 0, 0, 1
+        };
+
+        public Camera645D() {
+            cameraId = PSLR_ID1_645D;
+            cameraName = "645D";
+
+            // Normal ISO tops out at 1000 in 1/3 EV steps but at 1600 in the other step sizes.
+            // Extended ISO starts lower, at 100.
+            isoNormalTab_1_3ev = getPartTab(allIsoTab_1_3ev, 200, 1000);
+            isoNormalTab_1_2ev = getPartTab(allIsoTab_1_2ev, 200, 1600);
+            isoNormalTab_1ev = getPartTab(allIsoTab_1ev, 200, 1600);
+            isoExtendedTab_1_3ev = getPartTab(allIsoTab_1_3ev, 100, 1600);
+            isoExtendedTab_1_2ev = getPartTab(allIsoTab_1_2ev, 100, 1600);
+            isoExtendedTab_1ev = getPartTab(allIsoTab_1ev, 100, 1600);
+            exposureCompTab_1_3ev = getPartTab(allExposureCompTab_1_3ev, -20, 20);
+            exposureCompTab_1_2ev = getPartTab(allExposureCompTab_1_2ev, -20, 20);
+            driveModeTabMask = k645DdriveModeTabMask;
+            flashModeTabMask[0] = k645DflashModeTabMask;
+        }
+
+        /// <summary>
+        /// Indexes the table directly, so an out-of-range index throws.
+        /// </summary>
+        public override string jpegResolution(int index) { return k645DjpegResolutionTab[index]; }
+        public override string jpegQuality(int index) { return k645DjpegQualityTab[index]; }
+
+        /// <summary>
+        /// This layout is four bytes later than the K2000's for most fields. status.jpegResolution
+        /// is not written here and keeps its previous value.
+        /// </summary>
+        public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf) {
+            // Keeps only the high four bits of byte 15. For example, 0x5A becomes 0x50.
+            status.operationState = (byte)((statusBuf[15] & 0xf0));
+            // Big-endian: byte 30 is the high byte and byte 31 the low byte.
+            status.bufmask = (statusBuf[30] << 8) | statusBuf[31];
+            status.userMode = getInt32(statusBuf, 36);
+            status.flashMode = getInt32(statusBuf, 40);
+            status.flashCompensation = getInt32(statusBuf, 44);
+            status.exposureCompensation.nom = getInt32(statusBuf, 68);
+            status.exposureCompensation.denom = getInt32(statusBuf, 72);
+            status.bracketingMode = getInt32(statusBuf, 76);
+            status.bracketingValue = getInt32(statusBuf, 80);
+            status.driveMode = getInt32(statusBuf, 92);
+            status.isoManual = getInt32(statusBuf, 104);
+            status.isoAutoMin = getInt32(statusBuf, 108);
+            status.isoAutoMax = getInt32(statusBuf, 112);
+            status.whiteBalance = getInt32(statusBuf, 116);
+            status.whiteBalanceAdjGM = getInt32(statusBuf, 120);
+            status.whiteBalanceAdjBA = getInt32(statusBuf, 124);
+            status.imageFormat = getInt32(statusBuf, 128);
+            status.jpegQuality = getInt32(statusBuf, 136);
+            status.rawFormat = getInt32(statusBuf, 140);
+            status.jpegImageMode = getInt32(statusBuf, 144);
+            status.jpegSaturation = getInt32(statusBuf, 148);
+            status.jpegSharpness = getInt32(statusBuf, 152);
+            status.jpegContrast = getInt32(statusBuf, 156);
+            status.colorProfile = getInt32(statusBuf, 160);
+            status.evSteps = getInt32(statusBuf, 164);
+            status.isoSteps = getInt32(statusBuf, 168);
+            status.exposureMode = corectExposureValue(getInt32(statusBuf, 180));
+            status.AEMode = getInt32(statusBuf, 188);
+            status.focusMode = getInt32(statusBuf, 192);
+            status.afPoint = getInt32(statusBuf, 196);
+            status.shakeReduction = getInt32(statusBuf, 224);
+            status.whiteBalanceTemp = getInt32(statusBuf, 248);
+            status.jpegHue = getInt32(statusBuf, 252);
+            status.shutterSpeed.nom = getInt32(statusBuf, 268);
+            status.shutterSpeed.denom = getInt32(statusBuf, 272);
+            status.aperture.nom = getInt32(statusBuf, 276);
+            status.aperture.denom = getInt32(statusBuf, 280);
+            status.iso = getInt32(statusBuf, 308);
+            status.exposureLock = getInt32(statusBuf, 316);
+            status.lensMinAperture.nom = getInt32(statusBuf, 324);
+            status.lensMinAperture.denom = getInt32(statusBuf, 328);
+            status.lensMaxAperture.nom = getInt32(statusBuf, 332);
+            status.lensMaxAperture.denom = getInt32(statusBuf, 336);
+            status.exposureMeterForManualMode = getInt32(statusBuf, 348);
+            status.focused = getInt32(statusBuf, 356);
+            // Keeps only the low four bits of the lens word.
+            status.lensID1 = getInt32(statusBuf, 392) & 0x0f;
+            status.lensID2 = getInt32(statusBuf, 404);
+            status.focalLength.nom = getInt32(statusBuf, 408);
+            status.focalLength.denom = getInt32(statusBuf, 412);
+        }
+    }
+}
