@@ -167,16 +167,9 @@ namespace PK_Tether
 		/// <param name="debugMsg"></param>
 		void DebugTrace(String debugMsg)
 		{
-			// Runs on the UI thread via BeginInvoke when called from the receiver thread. While
-			// autoscroll is paused, messages are dropped, not queued.
-			MethodInvoker action = delegate
-			{
-				if(debugAutoscroll)
-				{
-					listBoxDebug.Items.Add(debugMsg);
-					listBoxDebug.SelectedIndex = listBoxDebug.Items.Count - 1;
-				}
-			};
+			// Runs on the UI thread via BeginInvoke when called from the receiver thread.
+			// DebugMessageWriter writes debug.txt and the debug list.
+			MethodInvoker action = new DebugMessageWriter { Owner = this, debugMsg = debugMsg }.WriteDebugMessage;
 		
 			if(InvokeRequired)
 			{
@@ -293,16 +286,9 @@ namespace PK_Tether
 
 		void UpdateSavingProgres(int value)
 		{
-			// Draws one dash per unit of progress, e.g. 5 gives "-----". BeginInvoke is used
+			// Shows the progress in percent on progressBarSaving. BeginInvoke is used
 			// unconditionally, so the form handle must already exist.
-			MethodInvoker action = delegate
-			{
-				labelProgress.Text = "";
-				for(int i=0; i < value; ++i)
-				{
-					labelProgress.Text += '-';
-				}
-			};
+			MethodInvoker action = new ProgressUpdateState { Owner = this, value = value }.UpdateSavingProgress;
 			BeginInvoke(action);
 		}
 
@@ -310,8 +296,8 @@ namespace PK_Tether
 		{
 			MethodInvoker action = delegate
 			{
-				photoBrowserPhotos[bufNo].UpadateGraphics();
-				labelProgress.Text = "";
+				// The saved photo leaves the camera's buffer and the browser.
+				new BufferRemover { Owner = this, bufNo = bufNo }.RemoveDeletedPhoto();
 
 				// In "Cont. Hi" mode the next release is triggered only after the previous photo
 				// has been saved, which chains the shots one after another.

@@ -30,10 +30,13 @@ namespace PK_Tether
                     myPictureBox photo = Owner.photoBrowserPhotos[photoNo];
 
                     // The preview stream is shared with the camera side, so it is held under the
-                    // semaphore only while the image is decoded from it.
+                    // semaphore only while it is copied. The image is loaded from a file because
+                    // Mono's System.Drawing reads EXIF only from a file.
+                    string previewFile = System.IO.Path.GetTempFileName();
                     pk_tether.dslr.previewStreamSemaphore.WaitOne();
-                    photo.Image = Image.FromStream(pk_tether.dslr.previewMemoryStream);
+                    System.IO.File.WriteAllBytes(previewFile, pk_tether.dslr.previewMemoryStream.ToArray());
                     pk_tether.dslr.previewStreamSemaphore.Release();
+                    photo.Image = Image.FromFile(previewFile);
 
                     // EXIF: orientation, exposure time, f-number and date/time
                     PropertyItem orientation = photo.Image.GetPropertyItem(274);

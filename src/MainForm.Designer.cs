@@ -447,7 +447,7 @@ namespace PK_Tether
                         this.resetZoomWithNewPhotoToolStripMenuItem.Checked = Boolean.Parse(settingsFileStream.ReadLine());
                         this.disablePreviewWithAutosaveToolStripMenuItem.Checked = Boolean.Parse(settingsFileStream.ReadLine());
 
-                        if ((this.checkBoxAutosave.Checked) && (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
+                        if (!(this.checkBoxAutosave.Checked) || (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
                         else { pk_tether.dslr.disablePreview(true); }
                         
                         if ("debug" == settingsFileStream.ReadLine())
@@ -494,7 +494,7 @@ namespace PK_Tether
                         this.checkBoxHistogram.Checked = Boolean.Parse(settingsFileStream.ReadLine());
 
 
-                        if ((this.checkBoxAutosave.Checked) && (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
+                        if (!(this.checkBoxAutosave.Checked) || (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
                         else { pk_tether.dslr.disablePreview(true); }
 
                         if ("debug" == settingsFileStream.ReadLine())

@@ -902,18 +902,14 @@ namespace PK_Tether
         }
 
         /// <summary>
-        /// Runs on the form thread. The photo is appended at the current end of the browser, then
-        /// saved to disk as well if autosave is on.
+        /// Runs on the form thread. PhotoLoader shows the photo in the browser and the main view,
+        /// then saves it to disk as well if autosave is on.
         /// </summary>
         private void NewPhotoMade(int photoNo)
         {
             MethodInvoker invoker = delegate
             {
-                photoBrowserAddPhoto(photoNo, photoBrowserPhotos.Length);
-                if(autosave == true)
-                {
-                    diskPhotoSavePhoto(photoNo);
-                }
+                new PhotoLoader { Owner = this, photoNo = photoNo }.ShowPhoto();
             };
             this.BeginInvoke(invoker);
         }
