@@ -397,7 +397,11 @@ namespace DslrControl
 		public void setFlashComp(valueNomDenom_t fc) { set("setFlashComp " + fc.nom + "/" + fc.denom, 0x1A, fc.nom, fc.denom); }
 		public void setWBTemperature(int mode, int kelvin) { set("setWBTemperature " + kelvin, 0x1B, mode, kelvin); }
 		public void setDriveMode(int mode) { set("setDriveMode " + mode, 0x1C, mode); }
-		public void setBracketingMode(int mode, valueNomDenom_t step, int count) { set("setBracketingMode " + mode, 0x1D, mode, step.nom, step.denom, count); }
+		public void setBracketingMode(int mode, valueNomDenom_t step, int count)
+		{
+			// Not every model reports the count, so the count the camera took is kept.
+			queue("setBracketingMode " + mode, delegate { command(0x18, 0x1D, mode, step.nom, step.denom, count); status.bracketingCount = count; });
+		}
 		public void setRawFormat(int format) { set("setRawFormat " + format, 0x1F, 1, format); }
 
 		/// <summary>

@@ -97,8 +97,7 @@ namespace PK_Tether
             status.aperture.nom = getInt32(statusBuf, 268);
             status.aperture.denom = getInt32(statusBuf, 272);
             status.iso = getInt32(statusBuf, 300);
-            // The exposure-lock offset is 12 bytes after ISO, not 8.
-            status.exposureLock = getInt32(statusBuf, 312);
+            status.exposureLock = getInt32(statusBuf, 308);
             status.lensMinAperture.nom = getInt32(statusBuf, 316);
             status.lensMinAperture.denom = getInt32(statusBuf, 320);
             status.lensMaxAperture.nom = getInt32(statusBuf, 324);

@@ -484,7 +484,7 @@ namespace PK_Tether
 			if (0 == pk_tether.dslr.status.isoManual) {
 				iso = 1;
 			}
-			comboBoxIsoMax.SelectedIndex = iso;
+			comboBoxIsoMax.SelectedIndex = comboBoxIsoMax.Items.IndexOf(pk_tether.dslr.status.isoAutoMax.ToString());
 			comboBoxIsoMax.Visible = true;
 			comboBoxIsoMax.Focus();
 			comboBoxIsoMax.SelectedIndexChanged += new System.EventHandler(ComboBoxIsoMaxSelectedIndexChanged);
@@ -653,7 +653,7 @@ namespace PK_Tether
 		void ButtonWbTempClick(object sender, EventArgs e)
 		{
 			comboBoxWbTemp.SelectedIndexChanged -= this.ComboBoxWbTempSelectedIndexChanged;
-			comboBoxWbTemp.SelectedIndex = pk_tether.dslr.camera.whiteBalanceValueToIndex(pk_tether.dslr.status.whiteBalance);
+			comboBoxWbTemp.SelectedIndex = Math.Max(-1, Math.Min((pk_tether.dslr.status.whiteBalanceTemp - wbTempMin) / wbTempStep, comboBoxWbTemp.Items.Count - 1));
 			comboBoxWbTemp.Visible = true;
 			comboBoxWbTemp.Focus();
 			comboBoxWbTemp.SelectedIndexChanged += new System.EventHandler(ComboBoxWbTempSelectedIndexChanged);
@@ -784,7 +784,7 @@ namespace PK_Tether
 		void buttonBracketingCountClick(object sender, EventArgs e)
 		{
 			comboBoxBracketingCount.SelectedIndexChanged -= this.ComboBoxBracketingCountSelectedIndexChanged;
-			comboBoxBracketingCount.SelectedIndex = 0;
+			comboBoxBracketingCount.SelectedIndex = comboBoxBracketingCount.Items.IndexOf(pk_tether.dslr.status.bracketingCount.ToString());
 			comboBoxBracketingCount.Visible = true;
 			comboBoxBracketingCount.Focus();
 			comboBoxBracketingCount.SelectedIndexChanged += new System.EventHandler(ComboBoxBracketingCountSelectedIndexChanged);
@@ -793,6 +793,10 @@ namespace PK_Tether
 
 		void ComboBoxBracketingCountSelectedIndexChanged(object sender, EventArgs e)
 		{
+			DslrControl.valueNomDenom_t step;
+			step.nom = pk_tether.dslr.status.bracketingValue;
+			step.denom = 10;
+			pk_tether.dslr.setBracketingMode(1, step, int.Parse((string)comboBoxBracketingCount.SelectedItem));
 			comboBoxBracketingCount.Visible = false;
 			comboBoxBracketingCount.SelectedIndexChanged -= this.ComboBoxBracketingCountSelectedIndexChanged;
 		}

@@ -27,7 +27,7 @@ namespace PK_Tether
             // The handler is detached while SelectedIndex is set from code, so that preset does
             // not count as a user choice. It is attached again before the list opens.
             comboBoxBracketingValue.SelectedIndexChanged -= this.ComboBoxBracketingValueSelectedIndexChanged;
-            comboBoxBracketingValue.SelectedIndex = 0;
+            comboBoxBracketingValue.SelectedIndex = Array.IndexOf(exposureCompTab, -pk_tether.dslr.status.bracketingValue, 0, comboBoxBracketingValue.Items.Count);
             comboBoxBracketingValue.Visible = true;
             comboBoxBracketingValue.Focus();
             comboBoxBracketingValue.SelectedIndexChanged += this.ComboBoxBracketingValueSelectedIndexChanged;
@@ -40,6 +40,10 @@ namespace PK_Tether
         /// it must, or later picks would be ignored.
         /// </summary>
         void ComboBoxBracketingValueSelectedIndexChanged(object sender, EventArgs e) {
+            DslrControl.valueNomDenom_t step;
+            step.nom = Math.Abs(exposureCompTab[comboBoxBracketingValue.SelectedIndex]);
+            step.denom = 10;
+            pk_tether.dslr.setBracketingMode(1, step, Math.Max(3, pk_tether.dslr.status.bracketingCount));
             comboBoxBracketingValue.Visible = false;
             comboBoxBracketingValue.SelectedIndexChanged -= this.ComboBoxBracketingValueSelectedIndexChanged;
         }

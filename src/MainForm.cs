@@ -775,7 +775,7 @@ namespace PK_Tether
                         }
                         else
                         {
-                            buttonDriveMode.Text = pk_tether.dslr.camera.driveMode(pk_tether.dslr.camera.driveModeValueToIndex(displayedStatus.driveMode, displayedStatus.exposureMode));
+                            buttonDriveMode.Text = pk_tether.dslr.camera.driveMode(displayedStatus.driveMode);
                         }
 
                         needSetVis = true;

@@ -101,8 +101,7 @@ namespace PK_Tether
             status.lensMinAperture.denom = getInt32(statusBuf, 304);
             status.lensMaxAperture.nom = getInt32(statusBuf, 308);
             status.lensMaxAperture.denom = getInt32(statusBuf, 312);
-            // Unlike the nearby fields, these two offsets are not in ascending order.
-            status.exposureMeterForManualMode = getInt32(statusBuf, 344);
+            status.exposureMeterForManualMode = getInt32(statusBuf, 324);
             status.focused = getInt32(statusBuf, 336);
             // Only the low four bits are kept.
             status.lensID1 = getInt32(statusBuf, 348) & 0xf;

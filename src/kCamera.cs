@@ -381,14 +381,8 @@ namespace PK_Tether {
             // e.g. Continuous Hi then set Auto and start taking photo
             if (cnt == -1)
             {
-                // No enabled entry at or before the value. cnt becomes the raw position of the
-                // first enabled slot, e.g. 5 for the green mask. The loop relies on every row
-                // having at least one enabled entry; the terminator slot is always 1.
+                // No enabled entry at or before the value: the first entry of the list.
                 cnt = 0;
-                while (fmtm[cnt] != 1 || fmtmAll[cnt] != 1)
-                {
-                    cnt++;
-                }
             }
             return (cnt);
         }

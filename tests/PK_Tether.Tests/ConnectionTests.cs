@@ -1,3 +1,7 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PK_Tether.Tests
@@ -15,6 +19,15 @@ namespace PK_Tether.Tests
 				Assert.Equal("F: 5.6", app.Text("buttonAv"));
 				Assert.Equal("1/125s", app.Text("buttonTv"));
 				Assert.Equal("50mm", app.Text("labelFocalLength"));
+				Assert.Equal("ISO Manual 200   0.0   0.0", app.Text("buttonIsoMode") + " " + app.Text("buttonIsoMin") + app.Text("buttonEv") + app.Text("buttonFlashComp"));
+				Assert.Equal("AWB Single JPEG 16M * * * * PEF AF.S", string.Join(" ", new[] { "buttonWB", "buttonDriveMode", "buttonImageFormat",
+					"buttonJpegResolution", "buttonJpegQuality", "buttonRawFormat", "labelFocusMode" }.Select(app.Text)));
+				Assert.Same(app.Get<Image[]>("flashModeImages")[0], app.Get<Button>("buttonFlashMode").Image);
+				Assert.True(app.Get<Label>("labelAFPoint").Image != null && app.Get<Label>("labelAEMode").Image != null);
+				// A change made on the camera shows up.
+				object camera = typeof(DslrControl.Dslr).GetField("transport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pk_tether.dslr);
+				camera.GetType().GetField("whiteBalance", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(camera, 3);
+				Assert.True(app.WaitFor(() => app.Text("buttonWB") == "Cloudy"));
 			}
 		}
 	}
