@@ -150,8 +150,8 @@ namespace PK_Tether
 				if((fmt==1)		// raw
 					|| (fmt==2))	// raw + jpeg
 				{
-					// With raw plus jpeg this check runs last and its result is the one returned.
-					result = !File.Exists(filename + rawExt);
+					// With raw plus jpeg both files must be free.
+					result = (fmt == 1 || result) && !File.Exists(filename + rawExt);
 				}
 
 			} while(repeat && !result);

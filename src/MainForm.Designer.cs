@@ -305,7 +305,9 @@ namespace PK_Tether
                         
             comunicationThread = new System.Threading.Thread(pk_tether.dslr.comunicationTask);
             comunicationThread.IsBackground = true;
-            comunicationThread.Start();
+            // Started once the window handle is complete; under Mono Load runs before that and
+            // InvokeRequired would be false on the communication thread.
+            BeginInvoke(new System.Windows.Forms.MethodInvoker(comunicationThread.Start));
 
             setButtonsVisability();
         }

@@ -26,8 +26,7 @@ namespace PK_Tether
                 sw2.WriteLine(checkBoxAutostartEnable.Checked.ToString());
                 sw2.WriteLine(checkBoxPeriodicShootingEnable.Checked.ToString());
                 sw2.WriteLine(textBoxPeriodicShootingPeriod.Text);
-                // This line holds the limit checkbox's Enabled state, not its Checked state.
-                sw2.WriteLine(checkBoxPeriodicShootingLimitEnable.Enabled.ToString());
+                sw2.WriteLine(checkBoxPeriodicShootingLimitEnable.Checked.ToString());
                 sw2.WriteLine(textBoxPeriodicShootingLimit.Text);
                 sw2.WriteLine(textBoxBulbTimeout.Text);
                 sw2.WriteLine(pk_tether.dslr.status.aperture.nom);
