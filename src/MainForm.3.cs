@@ -313,7 +313,7 @@ namespace PK_Tether
 
 		/// <summary>
 		/// Maps the camera's current shutter speed to a Tv combo index. Index 0 is never returned
-		/// for a set speed in non-manual modes, because index 0 is reserved and treated as Bulb by
+		/// for a set speed outside bulb mode, because index 0 is reserved and treated as Bulb by
 		/// setTvBaseOnTvComboBoxIndex. The list holds the shutterNomTab entries (in tenths of a
 		/// second) first, then the 1/denom entries.
 		/// </summary>
@@ -321,8 +321,8 @@ namespace PK_Tether
 		{
 			int index = 0;
 			int secondMultiplier = 10;
-			// In manual exposure mode this returns 0, the Bulb slot.
-			if (eMD_EXPOSURE.mMNL != pk_tether.dslr.status.exposureMode) {
+			// In bulb exposure mode this returns 0, the Bulb slot.
+			if (eMD_EXPOSURE.bLB != pk_tether.dslr.status.exposureMode) {
 				// Speeds longer than a quarter second are looked up in the tenths table, and
 				// shorter ones in the 1/x table.
 				if ((float)pk_tether.dslr.status.shutterSpeed.nom / (float)pk_tether.dslr.status.shutterSpeed.denom > 0.25) {

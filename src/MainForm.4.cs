@@ -729,7 +729,7 @@ namespace PK_Tether
 
                 data = b.LockBits(
                     new Rectangle(0, 0, width, height),
-                    ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb
+                    ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb
                 );
 
                 int height2 = data.Height;

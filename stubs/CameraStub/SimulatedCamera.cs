@@ -326,7 +326,8 @@ namespace CameraStub
 						return Illegal;
 					}
 					focused = 1;
-					return A(0) == 1 || Shoot(null) ? Done : Rejected;
+					// With the bulb open the full press only starts that exposure; [10 0D](0) takes the picture.
+					return A(0) == 1 || bulbOpen || Shoot(null) ? Done : Rejected;
 				case 0x1007: Green(); return Done;
 				case 0x100C:
 					continuous = !continuous;

@@ -22,6 +22,8 @@ namespace PK_Tether.Tests
 		public string Dir;
 		public List<string> Messages = new List<string>();
 		public DialogResult Answer = DialogResult.Yes;
+		/// <summary>When set, a file dialog gets this name typed in and is accepted.</summary>
+		public string FileName;
 		System.Windows.Forms.Timer dialogCloser = new System.Windows.Forms.Timer();
 
 		/// <summary>
@@ -72,6 +74,13 @@ namespace PK_Tether.Tests
 				{
 					Messages.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
 					f.DialogResult = f.GetType().GetField("msgbox_buttons", Any).GetValue(f).ToString() == "YesNo" ? Answer : DialogResult.OK;
+				}
+				else if (f.Modal && FileName != null && f.GetType().Name == "DialogForm")
+				{
+					// Mono's FileDialog: type the name and press its Save/Open button
+					object dialog = f.GetType().GetField("owner", Any).GetValue(f);
+					((Control)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = FileName;
+					typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(dialog, new object[] { null, EventArgs.Empty });
 				}
 			}
 		}
