@@ -479,11 +479,7 @@ namespace PK_Tether
 
 		void buttonIsoMaxClick(object sender, EventArgs e)
 		{
-			int iso = 0;
 			comboBoxIsoMax.SelectedIndexChanged -= this.ComboBoxIsoMaxSelectedIndexChanged;
-			if (0 == pk_tether.dslr.status.isoManual) {
-				iso = 1;
-			}
 			comboBoxIsoMax.SelectedIndex = comboBoxIsoMax.Items.IndexOf(pk_tether.dslr.status.isoAutoMax.ToString());
 			comboBoxIsoMax.Visible = true;
 			comboBoxIsoMax.Focus();

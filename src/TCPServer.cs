@@ -2,7 +2,7 @@
  * TCPServer.cs
  *
  * Remote shutter release: every line a client sends releases the shutter once
- * and is answered with one line, "OK" or "ERROR <message>"
+ * and is answered with one line, "OK"
  *
  */
 using System;
@@ -21,8 +21,6 @@ namespace PK_Tether
 		public const int port = 8085;
 
 		readonly object sync = new object();
-		// serializes the shutter releases of several clients
-		readonly object shutterSync = new object();
 		TcpListener listener;	// null while stopped
 		readonly List<TcpClient> clients = new List<TcpClient>();
 
@@ -175,18 +173,8 @@ namespace PK_Tether
 
 		string releaseShutter()
 		{
-			try
-			{
-				lock(shutterSync)
-				{
-					pk_tether.dslr.shutterButton(DslrControl.shutterFunction.shutterOnly);
-				}
-				return "OK";
-			}
-			catch(Exception err)
-			{
-				return "ERROR " + err.Message.Replace('\r', ' ').Replace('\n', ' ');
-			}
+			pk_tether.dslr.shutterButton(DslrControl.shutterFunction.shutterOnly);
+			return "OK";
 		}
 
 		static void closeClient(TcpClient client)

@@ -141,14 +141,6 @@ namespace CameraStub
 			{
 				Tick();
 				int o = cdb[2] | cdb[3] << 8, n = cdb[4] | cdb[5] << 8, count;
-				if (cdb[0] == 0x12 && data != null) // INQUIRY
-				{
-					byte[] q = new byte[36];
-					q[2] = q[3] = 2;
-					q[4] = 31;
-					Encoding.ASCII.GetBytes("PENTAX  DSC K-5         1.00").CopyTo(q, 8);
-					Array.Copy(q, data, Math.Min(q.Length, data.Length));
-				}
 				if (cdb[0] != 0xF0)
 				{
 					return;
