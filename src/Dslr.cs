@@ -405,11 +405,15 @@ namespace DslrControl
 		public void setRawFormat(int format) { set("setRawFormat " + format, 0x1F, 1, format); }
 
 		/// <summary>
-		/// The list index becomes the camera's megapixels, e.g. "16M" gives 16.
+		/// The list index becomes the camera's megapixels, e.g. "16M" gives 16; a size without a
+		/// number (the 645D's L, M, S) is sent as its index.
 		/// </summary>
 		public void setJpegResolution(int index)
 		{
-			set("setJpegResolution " + index, 0x14, 1, int.Parse(camera.jpegResolution(index).TrimEnd('M')));
+			int megapixels;
+			if (!int.TryParse(camera.jpegResolution(index).TrimEnd('M'), out megapixels))
+				megapixels = index;
+			set("setJpegResolution " + index, 0x14, 1, megapixels);
 		}
 
 		/// <summary>
