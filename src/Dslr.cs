@@ -468,11 +468,14 @@ namespace DslrControl
 
 		public void deleteBuffer(int buffer)
 		{
-			queue("deleteBuffer " + buffer, delegate
-			{
-				command(0x02, 0x03, buffer);
-				knownBufmask &= ~(1 << buffer);
-			});
+			queue("deleteBuffer " + buffer, delegate { delete(buffer); });
+		}
+
+		// A buffer the program frees is forgotten at once, so a new picture in it counts as new.
+		void delete(int buffer)
+		{
+			command(0x02, 0x03, buffer);
+			knownBufmask &= ~(1 << buffer);
 		}
 
 		public void deleteAllBuffers()
@@ -482,10 +485,7 @@ namespace DslrControl
 				for (int buffer = 0; buffer < 16; buffer++)
 				{
 					if ((status.bufmask & (1 << buffer)) != 0)
-					{
-						command(0x02, 0x03, buffer);
-						knownBufmask &= ~(1 << buffer);
-					}
+						delete(buffer);
 				}
 			});
 		}
