@@ -58,11 +58,11 @@ namespace PK_Tether
                     photo.dateAndTime = dateAndTimeString;
                     Owner.DebugTrace("dateAndTimeString: " + dateAndTimeString);
 
-                    // Only the low byte of each rational's numerator and denominator is read. An
-                    // f-number numerator of 28 gives "F:2.8", and an exposure of 1 over 8 gives
-                    // "1/8s".
-                    string exposure = "F:" + (fNumber.Value[0] / 10) + "." + (fNumber.Value[0] % 10)
-                        + " : " + exposureTime.Value[0].ToString() + "/" + exposureTime.Value[4].ToString() + "s";
+                    // Each rational's numerator and denominator are 32-bit values. An f-number
+                    // numerator of 28 gives "F:2.8", and an exposure of 1 over 500 gives "1/500s".
+                    int fNumberValue = BitConverter.ToInt32(fNumber.Value, 0);
+                    string exposure = "F:" + (fNumberValue / 10) + "." + (fNumberValue % 10)
+                        + " : " + BitConverter.ToInt32(exposureTime.Value, 0).ToString() + "/" + BitConverter.ToInt32(exposureTime.Value, 4).ToString() + "s";
                     photo.expParams = exposure;
 
                     Size thumbSize = new Size();

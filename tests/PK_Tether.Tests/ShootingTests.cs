@@ -74,6 +74,8 @@ namespace PK_Tether.Tests
 
 				app.Pick("buttonAv", "comboBoxAv", "8.0");
 				Assert.Equal("F: 8.0", app.Text("buttonAv"));
+				app.Pick("buttonTv", "comboBoxTv", "1/500");
+				Assert.Equal("F:8.0 : 1/500s", app.Shoot().expParams);
 				app.Click("buttonGreen");
 				app.Settle();
 				Assert.Equal("F: 5.6", app.Text("buttonAv"));
