@@ -10,7 +10,7 @@ namespace DslrControl
 	/// <summary>
 	/// The camera controller: finds and identifies the camera, polls its status and serves every
 	/// camera command from one queue on the communication thread.
-	/// Commands follow shared/camera-protocol.md: [group number](arguments) over SCSI CDBs F0 xx.
+	/// Commands are the vendor SCSI commands (opcode 0xF0): [group number](arguments) in CDBs F0 xx.
 	/// </summary>
 	public class Dslr
 	{
@@ -39,6 +39,7 @@ namespace DslrControl
 		bool previewDisabled = false;
 		bool continuousOn = false;
 		int knownBufmask = 0;
+		int[] savesLeft = new int[16];
 
 		/// <summary>
 		/// The camera refused a command: 0x81 not available, 0x82 rejected, 0x83 illegal parameter.
@@ -250,7 +251,10 @@ namespace DslrControl
 		void lostConnection()
 		{
 			lock (commands)
+			{
 				commands.Clear();
+				Array.Clear(savesLeft, 0, savesLeft.Length);
+			}
 			status.connected = false;
 			transport.Close();
 			raise(connectionStatusChanged);
@@ -490,12 +494,15 @@ namespace DslrControl
 			});
 		}
 
+		// photoSaved comes once per buffer, after the last of its queued saves (RAW+JPEG saves it twice).
 		public void saveBuffer(int buffer, int type, string filename)
 		{
+			Interlocked.Increment(ref savesLeft[buffer]);
 			queue("saveBuffer " + buffer + " " + type + " " + filename, delegate
 			{
+				bool last = Interlocked.Decrement(ref savesLeft[buffer]) == 0;
 				File.WriteAllBytes(filename, download(buffer, type, updateSavingProgres));
-				if (photoSaved != null)
+				if (last && photoSaved != null)
 					photoSaved(buffer);
 			});
 		}
@@ -562,7 +569,10 @@ namespace DslrControl
 				status.disconnectedFromProgram = true;
 			}
 			lock (commands)
+			{
 				commands.Clear();
+				Array.Clear(savesLeft, 0, savesLeft.Length);
+			}
 			debug("Disconnected");
 			raise(connectionStatusChanged);
 		}

@@ -66,7 +66,7 @@ namespace PK_Tether.Tests
 		[InlineData("RAW+", "shot.jpg shot.pef")]
 		public void SaveAs(string format, string files)
 		{
-			using (App app = App.Start())
+			using (App app = App.Start(App.Settings(debug: true)))
 			{
 				if (format != "JPEG")
 					app.Pick("buttonImageFormat", "comboBoxImageFormat", format);
@@ -83,6 +83,10 @@ namespace PK_Tether.Tests
 					Assert.Equal(name.EndsWith(".jpg") ? new byte[] { 0xFF, 0xD8, 0xFF, 0xE1 } : new byte[] { 0x49, 0x49, 42, 0 }, head);
 				}
 				Assert.Equal(0, pk_tether.dslr.status.bufmask);
+				// one delete for the buffer, however many files it gave
+				string[] log = app.Get<ListBox>("listBoxDebug").Items.Cast<string>().ToArray();
+				Assert.Single(log, l => l.Contains("deleteBuffer "));
+				Assert.DoesNotContain(log, l => l.Contains("refused"));
 			}
 		}
 
