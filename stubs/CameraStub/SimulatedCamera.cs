@@ -4,7 +4,7 @@
  * The program uses it instead of the real camera when the environment variable
  * PK_TETHER_CAMERA names the path of this assembly (CameraStub.dll); the controller then loads
  * the class in it that implements DslrControl.IScsiTransport. It answers the vendor SCSI
- * commands (opcode 0xF0) of /work/shared/camera-protocol.md, meters a fixed scene, draws its
+ * commands (opcode 0xF0) that src/Dslr.cs sends, meters a fixed scene, draws its
  * pictures with System.Drawing and keeps settings and pictures while the program runs.
  */
 using System;

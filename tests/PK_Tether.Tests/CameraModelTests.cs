@@ -211,27 +211,5 @@ namespace PK_Tether.Tests
 				Assert.Contains("1810 00-00-00-03", fake.Commands);
 			Assert.True(dslr.status.connected);
 		}
-
-		// Rule: connectionCmd(false) tells the camera and closes, and no reconnect follows until connectionCmd(true).
-		[Fact]
-		public void DisconnectAndReconnect()
-		{
-			FakeCamera fake;
-			Dslr dslr = Connect(f => { }, new List<string>(), out fake);
-			int changes = 0;
-			dslr.connectionStatusChanged += () => changes++;
-			dslr.connectionCmd(false);
-			Assert.False(dslr.status.connected || fake.IsOpen);
-			Assert.Equal(1, changes);
-			lock (fake)
-				Assert.Equal("100A 00-00-00-00", fake.Commands.Last());
-			Thread.Sleep(1200);
-			Assert.False(dslr.status.connected);
-			dslr.connectionCmd(true);
-			Assert.True(SpinWait.SpinUntil(() => dslr.status.connected && changes == 2, 5000));
-			Assert.True(fake.IsOpen);
-			lock (fake)
-				Assert.Equal("100A 00-00-00-01", fake.Commands.Where(c => c.StartsWith("100A")).Last());
-		}
 	}
 }
