@@ -250,14 +250,20 @@ namespace DslrControl
 
 		void lostConnection()
 		{
+			clearQueue();
+			status.connected = false;
+			transport.Close();
+			raise(connectionStatusChanged);
+		}
+
+		// Dropped saves are forgotten with their commands.
+		void clearQueue()
+		{
 			lock (commands)
 			{
 				commands.Clear();
 				Array.Clear(savesLeft, 0, savesLeft.Length);
 			}
-			status.connected = false;
-			transport.Close();
-			raise(connectionStatusChanged);
 		}
 
 		public bool allCommandExecuted()
@@ -568,11 +574,7 @@ namespace DslrControl
 				status.connected = false;
 				status.disconnectedFromProgram = true;
 			}
-			lock (commands)
-			{
-				commands.Clear();
-				Array.Clear(savesLeft, 0, savesLeft.Length);
-			}
+			clearQueue();
 			debug("Disconnected");
 			raise(connectionStatusChanged);
 		}
