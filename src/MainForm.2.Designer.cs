@@ -814,7 +814,7 @@ namespace PK_Tether {
             this.comboBoxSoftwareBracketingStep.FormattingEnabled = true;
             resources.ApplyResources(this.comboBoxSoftwareBracketingStep, "comboBoxSoftwareBracketingStep");
             this.comboBoxSoftwareBracketingStep.Name = "comboBoxSoftwareBracketingStep";
-            this.comboBoxSoftwareBracketingStep.TabIndexChanged += new System.EventHandler(this.ExtendedShuttingParamChanged);
+            this.comboBoxSoftwareBracketingStep.SelectedIndexChanged += new System.EventHandler(this.ExtendedShuttingParamChanged);
             // 
             // labelSoftwareBracketingStep
             // 
@@ -833,7 +833,7 @@ namespace PK_Tether {
             this.comboBoxSoftwareBracketingCount.FormattingEnabled = true;
             resources.ApplyResources(this.comboBoxSoftwareBracketingCount, "comboBoxSoftwareBracketingCount");
             this.comboBoxSoftwareBracketingCount.Name = "comboBoxSoftwareBracketingCount";
-            this.comboBoxSoftwareBracketingCount.TabIndexChanged += new System.EventHandler(this.ExtendedShuttingParamChanged);
+            this.comboBoxSoftwareBracketingCount.SelectedIndexChanged += new System.EventHandler(this.ExtendedShuttingParamChanged);
             // 
             // checkBoxSoftwareBracketingEnable
             // 

@@ -489,7 +489,7 @@ namespace PK_Tether
 				shootCount = 0;
 			}
 
-			if(9 == pk_tether.dslr.status.exposureMode) // bulb
+			if(0 != shootCount && 9 == pk_tether.dslr.status.exposureMode) // bulb
 			{
 				if(radioButtonShuttterButtonModeTimer.Checked)
 				{
@@ -505,7 +505,7 @@ namespace PK_Tether
 			}
 
 
-			if(checkBoxSoftwareBracketingEnable.Checked)
+			if(0 != shootCount && checkBoxSoftwareBracketingEnable.Checked)
 			{
 				// If the camera's own bracketing is active, its shot count is used; otherwise the
 				// software series takes 1 + 2 * count shots, e.g. count 2 gives 5 shots at indices
@@ -547,7 +547,7 @@ namespace PK_Tether
 			}
 
 
-			if(checkBoxPeriodicShootingEnable.Checked)
+			if(0 != shootCount && checkBoxPeriodicShootingEnable.Checked)
 			{
 				periodicShootsCounter++;
 				// When the limit is reached the periodic timers stop; in bulb mode the caption is
@@ -993,9 +993,8 @@ namespace PK_Tether
 					// Aperture values are stored in tenths, e.g. 56 is shown as "5.6".
 					stringTab = (lensApertureTab[i]/10) + "." + (lensApertureTab[i]%10);
 					comboBoxAv.Items.Add(stringTab);
-					// Zero marks "not found yet"; if the first match is at index 0 the value stays
-					// 0, which is the same result.
-					if(0 == lensApertureMinIndex)
+					// The first match is the one that just made the list one item long.
+					if(1 == comboBoxAv.Items.Count)
 					{
 						lensApertureMinIndex = i;
 					}

@@ -176,6 +176,18 @@ namespace PK_Tether.Tests
 				Assert.Equal(new[] { "F:5.6 : 1/100s", "F:5.6 : 1/125s", "F:5.6 : 1/160s" }, app.Thumbs().Select(t => t.expParams));
 				Assert.Equal("1/125s", app.Text("buttonTv"));
 				Assert.Empty(app.Messages);
+
+				// A new step or count stops a running series, as every other series setting does.
+				app.Get<CheckBox>("checkBoxPeriodicShootingEnable").Checked = true;
+				app.Get<TextBox>("textBoxPeriodicShootingPeriod").Text = "60";
+				foreach (string combo in new[] { "comboBoxSoftwareBracketingStep", "comboBoxSoftwareBracketingCount" })
+				{
+					app.Shutter();
+					Assert.Equal(app.R("StringShutterStopPeriodic"), app.Text("buttonShutter"));
+					app.Get<ComboBox>(combo).SelectedIndex = 1;
+					Assert.Equal(app.R("StringShutter"), app.Text("buttonShutter"));
+					app.Get<ComboBox>(combo).SelectedIndex = 0;
+				}
 			}
 		}
 
@@ -310,6 +322,20 @@ namespace PK_Tether.Tests
 				Assert.Equal(new[] { app.R("MsgBuffersError") }, app.Messages);
 				Assert.Equal(mask, pk_tether.dslr.status.bufmask);
 				Assert.Equal(Convert.ToString(mask, 2).Count(c => c == '1'), app.Photos);
+
+				// Neither a software bracketing series nor a bulb exposure starts either.
+				app.Pick("buttonExposureMode", "comboBoxUserExposureMode", "Manual");
+				app.Get<CheckBox>("checkBoxSoftwareBracketingEnable").Checked = true;
+				app.Shutter();
+				app.Get<CheckBox>("checkBoxSoftwareBracketingEnable").Checked = false;
+				app.Pick("buttonExposureMode", "comboBoxUserExposureMode", "Bulb");
+				app.Get<RadioButton>("radioButtonShuttterButtonModeTimer").Checked = true;
+				app.Shutter();
+				Assert.False(app.Get<Label>("labelShutterTimeout2").Visible);
+				Assert.Equal(app.R("StringShutter"), app.Text("buttonShutter"));
+				app.Wait(1500);
+				Assert.Equal(3, app.Messages.Count(m => m == app.R("MsgBuffersError")));
+				Assert.Equal(mask, pk_tether.dslr.status.bufmask);
 			}
 		}
 	}
