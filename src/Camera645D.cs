@@ -58,8 +58,7 @@ namespace PK_Tether {
         public override string jpegQuality(int index) { return k645DjpegQualityTab[index]; }
 
         /// <summary>
-        /// This layout is four bytes later than the K2000's for most fields. status.jpegResolution
-        /// is not written here and keeps its previous value.
+        /// This layout is four bytes later than the K2000's for most fields.
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf) {
             // Keeps only the high four bits of byte 15. For example, 0x5A becomes 0x50.
@@ -81,6 +80,7 @@ namespace PK_Tether {
             status.whiteBalanceAdjGM = getInt32(statusBuf, 120);
             status.whiteBalanceAdjBA = getInt32(statusBuf, 124);
             status.imageFormat = getInt32(statusBuf, 128);
+            status.jpegResolution = getInt32(statusBuf, 132);
             status.jpegQuality = getInt32(statusBuf, 136);
             status.rawFormat = getInt32(statusBuf, 140);
             status.jpegImageMode = getInt32(statusBuf, 144);

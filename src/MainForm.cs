@@ -799,8 +799,9 @@ namespace PK_Tether
                     {
                         displayedStatus.focalLength.nom = pk_tether.dslr.status.focalLength.nom;
                         displayedStatus.focalLength.denom = pk_tether.dslr.status.focalLength.denom;
-                        // Integer division drops any fractional millimetres.
-                        labelFocalLength.Text = (displayedStatus.focalLength.nom / displayedStatus.focalLength.denom).ToString() + "mm";
+                        // Integer division drops any fractional millimetres. A lens without focal
+                        // data reports denominator 0 and gets no text.
+                        labelFocalLength.Text = 0 == displayedStatus.focalLength.denom ? "" : (displayedStatus.focalLength.nom / displayedStatus.focalLength.denom).ToString() + "mm";
                     }
                     if (displayedStatus.exposureLock != pk_tether.dslr.status.exposureLock)
                     {
@@ -882,13 +883,13 @@ namespace PK_Tether
                         setFlashCompTab();
                     }
 
-                    // The semaphore is released before setButtonsVisability, even though that
-                    // method reads pk_tether.dslr.status again without holding it.
-                    pk_tether.dslr.statusSemaphore.Release();
+                    // setButtonsVisability reads pk_tether.dslr.status again, so the semaphore is
+                    // released only after it.
                     if (needSetVis == true)
                     {
                         setButtonsVisability();
                     }
+                    pk_tether.dslr.statusSemaphore.Release();
                 }
                 else
                 {

@@ -395,9 +395,9 @@ namespace PK_Tether {
             int value = -1;
             int cnt = -1;
 
-            // Walks to the index-th entry enabled in both masks. The bound comes from the 18-entry
-            // white balance mask, not from the 10-entry flash mask.
-            while (cnt < index && value < whiteBalanceTabMask.Length - 1)
+            // Walks to the index-th entry enabled in both masks, stopping at the flash mask's last
+            // slot.
+            while (cnt < index && value < fmtm.Length - 1)
             {
                 value++;
                 if (fmtm[value] == 1 && fmtmAll[value] == 1)

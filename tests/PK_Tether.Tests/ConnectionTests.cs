@@ -28,6 +28,15 @@ namespace PK_Tether.Tests
 				object camera = typeof(DslrControl.Dslr).GetField("transport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pk_tether.dslr);
 				camera.GetType().GetField("whiteBalance", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(camera, 3);
 				Assert.True(app.WaitFor(() => app.Text("buttonWB") == "Cloudy"));
+				// A lens without focal data (denominator 0) leaves the label empty and the status free.
+				app.Click("buttonDisconnect");
+				Assert.True(app.WaitFor(() => app.Text("buttonDisconnect") == "Connect"));
+				pk_tether.dslr.status.focalLength.denom = 0;
+				app.Call("NewStatusFullReceived");
+				app.Settle();
+				Assert.Equal("", app.Text("labelFocalLength"));
+				Assert.True(pk_tether.dslr.statusSemaphore.WaitOne(0));
+				pk_tether.dslr.statusSemaphore.Release();
 			}
 		}
 	}
