@@ -356,29 +356,40 @@ namespace PK_Tether
             if (System.IO.File.Exists("autostart.cfg"))
             {
                 System.IO.FileStream settingsFile = new System.IO.FileStream("autostart.cfg", System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                if (settingsFile.Length > 0)
+                try
                 {
-                    System.IO.StreamReader settingsFileStream = new System.IO.StreamReader(settingsFile);
-                    checkBoxAutostartEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
-                    checkBoxPeriodicShootingEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
-                    textBoxPeriodicShootingPeriod.Text = settingsFileStream.ReadLine();
-                    checkBoxPeriodicShootingLimitEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
-                    textBoxPeriodicShootingLimit.Text = settingsFileStream.ReadLine();
-                    textBoxBulbTimeout.Text = settingsFileStream.ReadLine();
-                    radioButtonShuttterButtonModeNormal.Checked = false;
-                    radioButtonShuttterButtonModeStartStop.Checked = false;
-                    radioButtonShuttterButtonModeTimer.Checked = true;
-                    autostartAperture.nom = int.Parse(settingsFileStream.ReadLine());
-                    autostartAperture.denom = int.Parse(settingsFileStream.ReadLine());
-                    autostartShutterSpeed.nom =int.Parse(settingsFileStream.ReadLine());
-                    autostartShutterSpeed.denom = int.Parse(settingsFileStream.ReadLine());
-                    autostartIsoManual =int.Parse(settingsFileStream.ReadLine());
-                    autostartIsoMin = int.Parse(settingsFileStream.ReadLine());
-                    autostartIsoMax = int.Parse(settingsFileStream.ReadLine());
-                    settingsFileStream.Close();
+                    if (settingsFile.Length > 0)
+                    {
+                        System.IO.StreamReader settingsFileStream = new System.IO.StreamReader(settingsFile);
+                        checkBoxAutostartEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
+                        checkBoxPeriodicShootingEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
+                        textBoxPeriodicShootingPeriod.Text = settingsFileStream.ReadLine();
+                        checkBoxPeriodicShootingLimitEnable.Checked = Boolean.Parse(settingsFileStream.ReadLine());
+                        textBoxPeriodicShootingLimit.Text = settingsFileStream.ReadLine();
+                        textBoxBulbTimeout.Text = settingsFileStream.ReadLine();
+                        radioButtonShuttterButtonModeNormal.Checked = false;
+                        radioButtonShuttterButtonModeStartStop.Checked = false;
+                        radioButtonShuttterButtonModeTimer.Checked = true;
+                        autostartAperture.nom = int.Parse(settingsFileStream.ReadLine());
+                        autostartAperture.denom = int.Parse(settingsFileStream.ReadLine());
+                        autostartShutterSpeed.nom =int.Parse(settingsFileStream.ReadLine());
+                        autostartShutterSpeed.denom = int.Parse(settingsFileStream.ReadLine());
+                        autostartIsoManual =int.Parse(settingsFileStream.ReadLine());
+                        autostartIsoMin = int.Parse(settingsFileStream.ReadLine());
+                        autostartIsoMax = int.Parse(settingsFileStream.ReadLine());
+                        settingsFileStream.Close();
 
+                    }
                 }
-                settingsFile.Close();
+                catch
+                {
+                    // A truncated or malformed file leaves the values read so far; the rest keep
+                    // their defaults.
+                }
+                finally
+                {
+                    settingsFile.Close();
+                }
             }
 
         }

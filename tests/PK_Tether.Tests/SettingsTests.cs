@@ -66,6 +66,9 @@ namespace PK_Tether.Tests
 				app.Click("buttonAutostartSaveSettings");
 				Assert.Equal(cfg, File.ReadAllText("autostart.cfg").Trim());
 			}
+			// A malformed file still lets the program start and connect.
+			using (App app = App.Start(autostart: "False\nsometimes"))
+				Assert.Equal(0, app.Photos);
 		}
 
 		[Fact] // getFilename: 4-digit counter, skips existing files (JPEG and RAW+JPEG), PC date without EXIF date
