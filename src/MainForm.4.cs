@@ -180,7 +180,7 @@ namespace PK_Tether
                     // files below are both built from it.
                     saveFileDialogSaveAs.DefaultExt = "";
                     saveFileDialogSaveAs.AddExtension = false;
-                    saveFileDialogSaveAs.Filter = "RAW + JPEG |*.pef,*.dng,*.jpg | All files (*.*)|*.*";
+                    saveFileDialogSaveAs.Filter = "RAW + JPEG |*.pef;*.dng;*.jpg | All files (*.*)|*.*";
                     result = saveFileDialogSaveAs.ShowDialog();
                     if(result == DialogResult.OK) {
                         string extension;
@@ -619,16 +619,18 @@ namespace PK_Tether
             long max = 0;
 
             Bitmap srcBitmap = new Bitmap(photo);
-            bool needToDispose = false;
+            bool needToDispose = true;
 
-            // Pixels are read as 3 bytes each, so other formats are converted to 24bpp first. Only
-            // that converted copy is disposed here.
+            // Pixels are read as 3 bytes each, so other formats are converted to 24bpp first. The
+            // copies made here are disposed here.
             if (srcBitmap.PixelFormat != PixelFormat.Format24bppRgb)
             {
+                Bitmap copy = srcBitmap;
                 srcBitmap = srcBitmap.Clone(
                     new Rectangle(0, 0, photo.Width, photo.Height),
                     PixelFormat.Format24bppRgb
                 );
+                copy.Dispose();
                 needToDispose = true;
             }
             Int32 height = photo.Height, width = photo.Width;
@@ -700,6 +702,8 @@ namespace PK_Tether
                 curvePoints[1].Y = 100 - (int)histogram[i];
                 graphHistogram.DrawLines(linePen, curvePoints);
             }
+            linePen.Dispose();
+            graphHistogram.Dispose();
             return histogramBitmap;
         }
 
@@ -716,10 +720,12 @@ namespace PK_Tether
 
             if (b.PixelFormat != PixelFormat.Format24bppRgb)
             {
+                Bitmap copy = b;
                 b = b.Clone(
                     new Rectangle(0, 0, width, height),
                     PixelFormat.Format24bppRgb
                 );
+                copy.Dispose();
             }
 
             BitmapData data = null;

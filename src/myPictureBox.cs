@@ -18,9 +18,9 @@ namespace PK_Tether
             // LightGray marks an unselected thumbnail. Any other back color gets the dotted yellow
             // frame.
             if (Color.LightGray == BackColor)
-	            ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, Color.Gray, ButtonBorderStyle.None);
+	            ControlPaint.DrawBorder(pe.Graphics, ClientRectangle, Color.Gray, ButtonBorderStyle.None);
             else
-	            ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted);
+	            ControlPaint.DrawBorder(pe.Graphics, ClientRectangle, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted, Color.Yellow, 5, ButtonBorderStyle.Dotted);
 
 // now write "F:n.n : 1/ms" below picture
             Font drawFont = new Font("Segoe UI", 10, FontStyle.Regular);
@@ -31,6 +31,8 @@ namespace PK_Tether
             StringFormat strformat = new StringFormat();
             strformat.Alignment = StringAlignment.Near;
             ControlPaint.DrawStringDisabled(pe.Graphics, expParams, drawFont, Color.Yellow, rF, strformat);
+            strformat.Dispose();
+            drawFont.Dispose();
         }
 
         protected override void OnBackColorChanged(EventArgs e)

@@ -25,6 +25,8 @@ namespace PK_Tether.Tests
 		/// <summary>When set, a file dialog gets this name typed in and is accepted.</summary>
 		public string FileName;
 		System.Windows.Forms.Timer dialogCloser = new System.Windows.Forms.Timer();
+		Form fileDialog;
+		DateTime dialogOpened;
 
 		/// <summary>
 		/// A version 7 settings.cfg; the saving folder is the working directory.
@@ -77,6 +79,15 @@ namespace PK_Tether.Tests
 				}
 				else if (f.Modal && FileName != null && f.GetType().Name == "DialogForm")
 				{
+					// Mono's FileDialog makes thumbnails of the pictures it lists on a thread of its own and
+					// hangs when closed before that is done, so the dialog is answered half a second after it opens.
+					if (fileDialog != f)
+					{
+						fileDialog = f;
+						dialogOpened = DateTime.Now;
+					}
+					if (DateTime.Now < dialogOpened.AddMilliseconds(500))
+						continue;
 					// Mono's FileDialog: type the name and press its Save/Open button
 					object dialog = f.GetType().GetField("owner", Any).GetValue(f);
 					((Control)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = FileName;

@@ -123,6 +123,15 @@ namespace PK_Tether.Tests
 				Shots.Raise(a, "OnClick", EventArgs.Empty);
 				Assert.Same(a.Image, photo.Image);
 				Assert.Equal(Color.Black, a.BackColor);
+				// Repainting a part of the selected thumbnail draws the frame at its edges, not around that part.
+				using (Bitmap canvas = new Bitmap(a.Width, a.Height))
+				using (Graphics g = Graphics.FromImage(canvas))
+				{
+					Shots.Raise(a, "OnPaint", new PaintEventArgs(g, new Rectangle(20, 20, 40, 40)));
+					Func<int, int, int> yellow = (x, y) => Enumerable.Range(x, 40).Count(i => canvas.GetPixel(i, y).ToArgb() == Color.Yellow.ToArgb());
+					Assert.Equal(0, yellow(20, 22));
+					Assert.True(yellow(20, 2) > 0);
+				}
 				Assert.True(app.Get<Button>("buttonSelectNext").Enabled);
 				app.Click("buttonSelectNext");
 				Assert.Same(b.Image, photo.Image);
