@@ -619,7 +619,6 @@ namespace PK_Tether
             long max = 0;
 
             Bitmap srcBitmap = new Bitmap(photo);
-            bool needToDispose = true;
 
             // Pixels are read as 3 bytes each, so other formats are converted to 24bpp first. The
             // copies made here are disposed here.
@@ -631,7 +630,6 @@ namespace PK_Tether
                     PixelFormat.Format24bppRgb
                 );
                 copy.Dispose();
-                needToDispose = true;
             }
             Int32 height = photo.Height, width = photo.Width;
             BitmapData data = null;
@@ -668,10 +666,7 @@ namespace PK_Tether
                 {
                     srcBitmap.UnlockBits(data);
                 }
-                if (needToDispose)
-                {
-                    srcBitmap.Dispose();
-                }
+                srcBitmap.Dispose();
             }
 
             for (int i = 0; i < 256; i++)
