@@ -1,5 +1,5 @@
 /*
- * MainForm.cs
+ * MainForm.ShutterAndEvents.cs
  *
  * Principal class of the program
  * Handling with camera and user interface
