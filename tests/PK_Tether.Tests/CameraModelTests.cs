@@ -85,7 +85,7 @@ namespace PK_Tether.Tests
 				s.focalLength.nom, s.focalLength.denom };
 		}
 
-		// Rule: each model's parseStatusData reads its own layout. Every word of the block holds its offset,
+		// Each model's parseStatusData reads its own layout. Every word of the block holds its offset,
 		// so each field shows the offset it came from (a fixed value where the model has none; lensID1 keeps 4 bits).
 		[Theory]
 		[InlineData(typeof(K5Camera), 30, 31, new[] { 36, 40, 44, 68, 72, 76, 80, 0, 92, 104, 108, 112, 116, 120, 124, 128, 132, 136, 140, 164, 168, 180, 188, 192, 196, 224, 248, 252, 268, 272, 276, 280, 308, 316, 324, 332, 348, 356, 0, 412, 416, 420 })]
@@ -116,7 +116,7 @@ namespace PK_Tether.Tests
 			Assert.Equal(bufmaskHigh >= 0 ? 0x102 : 2, status.bufmask);
 		}
 
-		// Rules: value<->list index through the model masks, table slices, exposure code folding, JPEG quality order.
+		// Value<->list index through the model masks, table slices, exposure code folding, JPEG quality order.
 		[Fact]
 		public void KCameraConversions()
 		{
@@ -141,7 +141,7 @@ namespace PK_Tether.Tests
 			Assert.Equal(2, kx.correctJpegQuality(2, 0));
 		}
 
-		// Rule: lens names by both ids; an unknown pair gets the generic label.
+		// Lens names by both ids; an unknown pair gets the generic label.
 		[Fact]
 		public void LensLookup()
 		{
@@ -151,7 +151,7 @@ namespace PK_Tether.Tests
 			Assert.Equal("lens - ID1 03 ID2 E5", lenses.getLensName(3, 0xE5));
 		}
 
-		// Rule: every PSLR_ID1_* gives the model class with that id; an unknown id none.
+		// Every PSLR_ID1_* gives the model class with that id; an unknown id none.
 		[Fact]
 		public void ModelClassForEachId()
 		{
@@ -180,7 +180,7 @@ namespace PK_Tether.Tests
 			return dslr;
 		}
 
-		// Rule: the K-3 sends its identity and values little-endian; it is still known, read and written.
+		// The K-3 sends its identity and values little-endian; it is still known, read and written.
 		[Fact]
 		public void K3IsLittleEndian()
 		{
@@ -194,7 +194,7 @@ namespace PK_Tether.Tests
 				Assert.Contains("181C 02-00-00-00", fake.Commands);
 		}
 
-		// Rule: a command the camera refuses is reported to the debug event and the queue goes on.
+		// A command the camera refuses is reported to the debug event and the queue goes on.
 		[Theory]
 		[InlineData(0x82)]
 		[InlineData(0x83)]

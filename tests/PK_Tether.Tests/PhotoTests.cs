@@ -17,7 +17,7 @@ namespace PK_Tether.Tests
 			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 		}
 
-		[Fact] // job 14 and rule: saveBuffer writes the downloaded JPEG with its EXIF
+		[Fact] // saveBuffer writes the downloaded JPEG with its EXIF
 		public void SaveSelectedSaveAllAutosaveAndNames()
 		{
 			using (App app = App.Start())
@@ -60,7 +60,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Theory] // job 14: Save as
+		[Theory] // Save as
 		[InlineData("JPEG", "shot.jpg")]
 		[InlineData("RAW", "shot.pef")]
 		[InlineData("RAW+", "shot.jpg shot.pef")]
@@ -90,7 +90,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 15
+		[Fact]
 		public void DeleteSelectedAndAll()
 		{
 			using (App app = App.Start())
@@ -113,7 +113,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 16
+		[Fact]
 		public void BrowseZoomPanHistogramAndNegative()
 		{
 			using (App app = App.Start())

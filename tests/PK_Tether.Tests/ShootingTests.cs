@@ -50,7 +50,7 @@ namespace PK_Tether.Tests
 
 	public class ShootingTests
 	{
-		[Fact] // job 9
+		[Fact]
 		public void ShutterSpaceAfAndGreenButton()
 		{
 			using (App app = App.Start(App.Settings(debug: true)))
@@ -83,7 +83,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 10
+		[Fact]
 		public void ContinuousAndBulb()
 		{
 			using (App app = App.Start())
@@ -141,7 +141,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 11
+		[Fact]
 		public void PeriodicShootingStopsAtItsLimit()
 		{
 			using (App app = App.Start())
@@ -163,7 +163,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 12
+		[Fact]
 		public void SoftwareBracketingTakesATvSeriesInM()
 		{
 			using (App app = App.Start())
@@ -191,7 +191,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 13
+		[Fact]
 		public void AutostartSavesAndAppliesAtConnect()
 		{
 			string saved;
@@ -219,7 +219,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // job 22
+		[Fact]
 		public void TcpServerReleasesTheShutter()
 		{
 			using (App app = App.Start())
@@ -237,7 +237,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // rules: periodic and bulb argument checks
+		[Fact] // periodic and bulb argument checks
 		public void WrongPeriodicSettingsAreRefused()
 		{
 			using (App app = App.Start())
@@ -258,7 +258,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // rules: software bracketing only in M and within the Tv list
+		[Fact] // software bracketing only in M and within the Tv list
 		public void SoftwareBracketingRefusals()
 		{
 			using (App app = App.Start())
@@ -288,7 +288,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // rules: getCurrentTvComboBoxIndex and setTvBaseOnTvComboBoxIndex are inverse, index 0 is Bulb
+		[Fact] // getCurrentTvComboBoxIndex and setTvBaseOnTvComboBoxIndex are inverse, index 0 is Bulb
 		public void TvIndexRoundTrip()
 		{
 			using (App app = App.Start())
@@ -305,7 +305,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // rule: no release while bufmask >= 127
+		[Fact] // no release while bufmask >= 127
 		public void FullBuffersRefuseTheShutter()
 		{
 			using (App app = App.Start())

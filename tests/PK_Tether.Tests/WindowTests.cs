@@ -36,7 +36,7 @@ namespace PK_Tether.Tests
 			return File.ReadAllLines(Path.Combine(app.Dir, "settings.cfg"));
 		}
 
-		[Fact] // Job 1: start
+		[Fact] // start
 		public void StartLaysOutPanelsReadsFilesAndConnects()
 		{
 			using (App app = App.Start(App.Settings(autosave: true), autostart: "False\nFalse\n3\nTrue\n4\n6\n56\n10\n1\n125\n200\n100\n3200"))
@@ -58,7 +58,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 3: Disconnect / Connect button
+		[Fact] // Disconnect / Connect button
 		public void DisconnectAndConnectAgain()
 		{
 			using (App app = App.Start())
@@ -78,7 +78,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 17: panels
+		[Fact] // panels
 		public void MenuShowsAndHidesPanelsAndLaysOutWindow()
 		{
 			using (App app = App.Start())
@@ -106,7 +106,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 18: photo saving settings dialog
+		[Fact] // photo saving settings dialog
 		public void SavingDialogNamesTheNextSavedPhoto()
 		{
 			using (App app = App.Start())
@@ -120,7 +120,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 19: settings.cfg written on exit, read at start
+		[Fact] // settings.cfg written on exit, read at start
 		public void SettingsPersistAcrossRestart()
 		{
 			App first;
@@ -145,7 +145,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 20: language
+		[Fact] // language
 		public void EachLanguageShowsItsMessageAndIsUsedAtNextStart()
 		{
 			string[] items = { "languageEnglish", "languagePolski", "languageGerman", "languageJapanese", "languageRussian", "languageSpanish", "français", "italiano", "svensk" };
@@ -169,7 +169,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 21: About dialog
+		[Fact] // About dialog
 		public void AboutShowsNameAndVersion()
 		{
 			using (App app = App.Start())
@@ -183,7 +183,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		[Fact] // Job 23: debug
+		[Fact] // debug
 		public void DebugPanelFileCameraModeTestCommandsAndTestPreview()
 		{
 			App app;
@@ -231,7 +231,7 @@ namespace PK_Tether.Tests
 			Assert.Contains("test [18 16] 1 FA", log);
 		}
 
-		[Fact] // Job 24: exit
+		[Fact] // exit
 		public void ExitAsksWhilePhotosInBuffersThenDisconnectsAndSaves()
 		{
 			using (App app = App.Start())

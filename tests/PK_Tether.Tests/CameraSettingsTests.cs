@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PK_Tether.Tests
 {
-	public class SettingsJobTests
+	public class CameraSettingsTests
 	{
 		static status_t S { get { return pk_tether.dslr.status; } }
 
@@ -16,7 +16,7 @@ namespace PK_Tether.Tests
 			app.Pick(button, combo, item);
 		}
 
-		// Job 4: exposure mode, aperture, shutter speed, ISO auto with min and max, manual ISO, exposure compensation.
+		// Exposure mode, aperture, shutter speed, ISO auto with min and max, manual ISO, exposure compensation.
 		[Fact]
 		public void ExposureSettings()
 		{
@@ -49,7 +49,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		// Job 5: flash mode (its drop-down holds pictures) and flash compensation.
+		// Flash mode (its drop-down holds pictures) and flash compensation.
 		[Fact]
 		public void FlashSettings()
 		{
@@ -66,7 +66,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		// Job 6: white balance, colour temperature of a Kelvin mode, GM and BA adjustments.
+		// White balance, colour temperature of a Kelvin mode, GM and BA adjustments.
 		[Fact]
 		public void WhiteBalanceSettings()
 		{
@@ -88,7 +88,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		// Job 7: drive mode (here in the green mode's shorter list) and the camera's bracketing with count and value.
+		// Drive mode (here in the green mode's shorter list) and the camera's bracketing with count and value.
 		[Fact]
 		public void DriveAndBracketing()
 		{
@@ -113,7 +113,7 @@ namespace PK_Tether.Tests
 			}
 		}
 
-		// Job 8: image format, raw format, JPEG resolution and JPEG quality.
+		// Image format, raw format, JPEG resolution and JPEG quality.
 		[Fact]
 		public void ImageFormatSettings()
 		{
