@@ -197,15 +197,3 @@ namespace DslrControl
 		void Exchange(byte[] cdb, byte[] data, bool toDevice);
 	}
 }
-
-namespace PK_Tether
-{
-	/// <summary>
-	/// Status exposure codes that MainForm compares against.
-	/// </summary>
-	public class eMD_EXPOSURE
-	{
-		public const int mMNL = 8;
-		public const int bLB = 9;
-	}
-}

@@ -14,7 +14,7 @@ namespace PK_Tether
 		/// <summary>
 		/// Chooses the ISO table by extended-ISO flag, ISO step setting and EV step size, then
 		/// fills the mode, min and max pickers. The mode list holds "Manual" at index 0 and, except
-		/// in bLB exposure mode, "Auto" at index 1. ISO mode handlers rely on index 0 meaning
+		/// in bulb exposure mode, "Auto" at index 1. ISO mode handlers rely on index 0 meaning
 		/// manual.
 		/// </summary>
 		private void setIsoTab()
@@ -45,7 +45,7 @@ namespace PK_Tether
 			comboBoxIsoMin.Items.Clear();
 			comboBoxIsoMax.Items.Clear();
 			comboBoxIsoMode.Items.Add("Manual");
-			if (!(pk_tether.dslr.status.exposureMode == eMD_EXPOSURE.bLB)){
+			if (!(pk_tether.dslr.status.exposureMode == DslrControl.exposureModeValue.canon_shoot_modeBULB)){
 				comboBoxIsoMode.Items.Add("Auto");
 			}
 			string isoString;
@@ -228,7 +228,7 @@ namespace PK_Tether
 			comboBoxSoftwareBracketingCount.Items.Clear();
 			string str;
 			// Offers the odd counts 3, 5 and 7.
-			for (int i = 0x03; i <= 0x07; i += 2) {
+			for (int i = 3; i <= 7; i += 2) {
 				str = i.ToString();
 				comboBoxSoftwareBracketingCount.Items.Add(str);
 			}
@@ -240,7 +240,7 @@ namespace PK_Tether
 			string[] itemForeV = new string[] { "+/- 0.3", "+/- 0.7", "+/- 1.0", "+/- 1.3", "+/- 1.7", "+/- 2.0", "+/- 2.3", "+/- 2.7", "+/- 3.0" };
 			string[] itemUnForeV = new string[] { "+/- 0.5", "+/- 1.0", "+/- 1.5", "+/- 2.0", "+/- 2.5", "+/- 3.0" };
 			string[] selectedItem;
-			if (0x01 == pk_tether.dslr.status.evSteps) {
+			if (1 == pk_tether.dslr.status.evSteps) {
 				selectedItem = itemForeV;
 			} else {
 				selectedItem = itemUnForeV;
@@ -322,7 +322,7 @@ namespace PK_Tether
 			int index = 0;
 			int secondMultiplier = 10;
 			// In bulb exposure mode this returns 0, the Bulb slot.
-			if (eMD_EXPOSURE.bLB != pk_tether.dslr.status.exposureMode) {
+			if (DslrControl.exposureModeValue.canon_shoot_modeBULB != pk_tether.dslr.status.exposureMode) {
 				// Speeds longer than a quarter second are looked up in the tenths table, and
 				// shorter ones in the 1/x table.
 				if ((float)pk_tether.dslr.status.shutterSpeed.nom / (float)pk_tether.dslr.status.shutterSpeed.denom > 0.25) {
@@ -370,12 +370,12 @@ namespace PK_Tether
 				MessageBox.Show(resources.GetString("MsgBulbSelectError"));
 			} else {
 				if (index <= shutterNomTab.Length) {
-					shut.nom = shutterNomTab[index - 0x01];
+					shut.nom = shutterNomTab[index - 1];
 					shut.denom = 10;
 					pk_tether.dslr.setTv(shut);
 				} else {
 					shut.nom = 1;
-					shut.denom = shutterDenomTab[index - shutterNomTab.Length - 0x01];
+					shut.denom = shutterDenomTab[index - shutterNomTab.Length - 1];
 					pk_tether.dslr.setTv(shut);
 				}
 			}
@@ -628,11 +628,11 @@ namespace PK_Tether
 		void ComboBoxWBSelectedIndexChanged(object sender, EventArgs e)
 		{
 			int wb = pk_tether.dslr.camera.whiteBalanceIndexToValue(this.comboBoxWB.SelectedIndex);
-			// Only white balance values below 9, or from 12 to 14, are sent. Other values show a
+			// Only white balance values below 9, or the Kelvin modes, are sent. Other values show a
 			// not-supported message.
 			if (wb < 9) {
 				pk_tether.dslr.setWB(wb);
-			} else if (wb >= 12 && wb <= 14) {
+			} else if (wb >= DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_Kelvin && wb <= DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_SetKelvin) {
 				pk_tether.dslr.setWB(wb);
 			} else {
 				MessageBox.Show(resources.GetString("MsgNotSupported"));
@@ -659,9 +659,9 @@ namespace PK_Tether
 		void ComboBoxWbTempSelectedIndexChanged(object sender, EventArgs e)
 		{
 			int temp = wbTempMin + comboBoxWbTemp.SelectedIndex * wbTempStep;
-			// A temperature is applied only when the current white balance is in the 12 to 14
-			// range. In other modes the choice is ignored.
-			if (pk_tether.dslr.status.whiteBalance >= 12 && pk_tether.dslr.status.whiteBalance <= 14) {
+			// A temperature is applied only when the current white balance is a Kelvin mode.
+			// In other modes the choice is ignored.
+			if (pk_tether.dslr.status.whiteBalance >= DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_Kelvin && pk_tether.dslr.status.whiteBalance <= DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_SetKelvin) {
 				pk_tether.dslr.setWBTemperature(pk_tether.dslr.status.whiteBalance, temp);
 			}
 			comboBoxWbTemp.Visible = false;

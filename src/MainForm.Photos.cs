@@ -152,7 +152,7 @@ namespace PK_Tether
                 DialogResult result;
                 // imageFormat 0 is handled as JPEG, 1 as raw, and any other value as raw plus
                 // JPEG.
-                if(0 == pk_tether.dslr.status.imageFormat) { // jpeg
+                if(DslrControl.imageFormatValue.canon_shoot_imageFormatJpeg == pk_tether.dslr.status.imageFormat) {
                     saveFileDialogSaveAs.DefaultExt = ".jpg";
                     saveFileDialogSaveAs.AddExtension = true;
                     saveFileDialogSaveAs.Filter = "JPEG (*.jpg)|*.jpg | All files (*.*)|*.*";
@@ -160,7 +160,7 @@ namespace PK_Tether
                     if(result == DialogResult.OK) {
                         pk_tether.dslr.saveBuffer(photoSelected, pk_tether.dslr.getImageTypeJpeg(), saveFileDialogSaveAs.FileName);
                     }
-                } else if(1 == pk_tether.dslr.status.imageFormat) { // raw
+                } else if(DslrControl.imageFormatValue.canon_shoot_imageFormatRaw == pk_tether.dslr.status.imageFormat) {
                     // A getImageTypeRaw result of 0 is treated as PEF, and anything else as DNG.
                     if(0 == pk_tether.dslr.getImageTypeRaw()) { // pef
                         saveFileDialogSaveAs.DefaultExt = ".pef";
@@ -533,7 +533,7 @@ namespace PK_Tether
             if(checkBoxSoftwareBracketingEnable.Checked) {
                 // Unchecking here re-enters this handler with Checked false. That pass only stops
                 // the series and refreshes the buttons.
-                if(pk_tether.dslr.status.exposureMode != 8) { // 8 == TAV
+                if(pk_tether.dslr.status.exposureMode != DslrControl.exposureModeValue.canon_shoot_modeMANUAL) {
                     checkBoxSoftwareBracketingEnable.Checked = false;
                     MessageBox.Show(resources.GetString("MsgSwBracketingError"));
                 }

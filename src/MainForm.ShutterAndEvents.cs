@@ -41,15 +41,15 @@ namespace PK_Tether
 			{
 				// Format 0 is jpeg only, 1 is raw only, 2 saves both files from the same buffer
 				// under the same base name.
-				if((fmt==0)		// jpeg
-					|| (fmt==2))	// raw + jpeg
+				if((fmt==imageFormatValue.canon_shoot_imageFormatJpeg)
+					|| (fmt==imageFormatValue.canon_shoot_imageFormatBoth))
 				{
 					ftype = pk_tether.dslr.getImageTypeJpeg();
 					pk_tether.dslr.saveBuffer(bufNo,ftype,filename + ".jpg");
 				}
 
-				if((fmt==1)		// raw
-					|| (fmt==2))	// raw + jpeg
+				if((fmt==imageFormatValue.canon_shoot_imageFormatRaw)
+					|| (fmt==imageFormatValue.canon_shoot_imageFormatBoth))
 				{
 					ftype = pk_tether.dslr.getImageTypeRaw();
 					if(0 == ftype)
@@ -140,18 +140,18 @@ namespace PK_Tether
 					}
 				}
 
-				if((fmt==0)		// jpeg
-					|| (fmt==2))	// raw + jpeg
+				if((fmt==imageFormatValue.canon_shoot_imageFormatJpeg)
+					|| (fmt==imageFormatValue.canon_shoot_imageFormatBoth))
 				{
 					// True means no file with this name exists yet, so the name can be used.
 					result = !File.Exists(filename + jpgExt);
 				}
 
-				if((fmt==1)		// raw
-					|| (fmt==2))	// raw + jpeg
+				if((fmt==imageFormatValue.canon_shoot_imageFormatRaw)
+					|| (fmt==imageFormatValue.canon_shoot_imageFormatBoth))
 				{
 					// With raw plus jpeg both files must be free.
-					result = (fmt == 1 || result) && !File.Exists(filename + rawExt);
+					result = (fmt == imageFormatValue.canon_shoot_imageFormatRaw || result) && !File.Exists(filename + rawExt);
 				}
 
 			} while(repeat && !result);
@@ -354,10 +354,10 @@ namespace PK_Tether
 
 				if(checkBoxPeriodicShootingEnable.Checked)
 				{
-					// Exposure mode 9 is bulb. Periodic bulb shooting needs the timer mode and a
+					// Periodic bulb shooting needs the timer mode and a
 					// bulb time no longer than the period, otherwise the shutter would still be
 					// open when the next shot is due.
-					if(9 == pk_tether.dslr.status.exposureMode) // bulb
+					if(exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 					{
 						if(false == radioButtonShuttterButtonModeTimer.Checked)
 						{
@@ -397,7 +397,7 @@ namespace PK_Tether
 				} // if(checkBoxPeriodicShootingEnable.Checked)
 				else
 				{
-					if(9 == pk_tether.dslr.status.exposureMode) // bulb
+					if(exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 					{
 						buttonShutter.Text = resources.GetString("StringShutterStopBulb");
 					}
@@ -441,9 +441,9 @@ namespace PK_Tether
 
 			if(checkBoxSoftwareBracketingEnable.Checked)
 			{
-				// Exposure mode 8 is Av; software bracketing changes only Tv, so it is allowed
-				// only in this mode.
-				if(8 == pk_tether.dslr.status.exposureMode) // Av
+				// Software bracketing changes only Tv, so it is allowed only in manual exposure
+				// mode.
+				if(exposureModeValue.canon_shoot_modeMANUAL == pk_tether.dslr.status.exposureMode)
 				{
 					softwareBracketingOrgTvComboBoxIndex = getCurrentTvComboBoxIndex();
 					// The series spans step times count combo entries on each side of the current
@@ -489,7 +489,7 @@ namespace PK_Tether
 				shootCount = 0;
 			}
 
-			if(0 != shootCount && 9 == pk_tether.dslr.status.exposureMode) // bulb
+			if(0 != shootCount && exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 			{
 				if(radioButtonShuttterButtonModeTimer.Checked)
 				{
@@ -510,7 +510,7 @@ namespace PK_Tether
 				// If the camera's own bracketing is active, its shot count is used; otherwise the
 				// software series takes 1 + 2 * count shots, e.g. count 2 gives 5 shots at indices
 				// 18 to 22 in the example above.
-				if(0 != pk_tether.dslr.status.bracketingMode)
+				if(bracketingValue_t.canon_common_bracket_Off != pk_tether.dslr.status.bracketingMode)
 				{
 					shootCount = pk_tether.dslr.status.bracketingCount;
 				}
@@ -558,7 +558,7 @@ namespace PK_Tether
 					timerPeriodicCountdown.Stop();
 					labelShutterTimeout1.Visible = false;
 
-					if(9 != pk_tether.dslr.status.exposureMode) // not bulb
+					if(exposureModeValue.canon_shoot_modeBULB != pk_tether.dslr.status.exposureMode)
 					{
 						buttonShutter.Text = resources.GetString("StringShutter");
 					}
@@ -577,7 +577,7 @@ namespace PK_Tether
 
 		void ButtonShutterMouseUp(object sender, MouseEventArgs e)
 		{
-			if(9 == pk_tether.dslr.status.exposureMode) // bulb
+			if(exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 			{
 				// In normal mode the bulb exposure lasts only as long as the button is held; in
 				// timer mode timerBulb ends it.
@@ -611,7 +611,7 @@ namespace PK_Tether
 			labelShutterTimeout1.Visible = false;
 
 
-			if(9 == pk_tether.dslr.status.exposureMode) // bulb
+			if(exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 			{
 					pk_tether.dslr.shutterBulb(false);
 

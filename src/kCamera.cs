@@ -212,8 +212,8 @@ namespace PK_Tether {
             int cnt = -1;
             Int32[] tun = driveModeTabMask;
 
-            // Exposure mode 3 uses the reduced green-mode mask instead of the model mask.
-            if (exposureMode == 3)
+            // Green mode uses the reduced green-mode mask instead of the model mask.
+            if (exposureMode == (int)DslrControl.exposureMode.Green)
             {
                 tun = driveModeGreemTabMask;
             }
@@ -237,7 +237,7 @@ namespace PK_Tether {
             int value = -1;
             int cnt = -1;
             Int32[] tun = driveModeTabMask;
-            if (exposureMode == 3)
+            if (exposureMode == (int)DslrControl.exposureMode.Green)
             {
                 tun = driveModeGreemTabMask;
             }
@@ -331,25 +331,25 @@ namespace PK_Tether {
 
             switch (exposureMode)
             {
-                // Exposure mode 3 leaves only Auto and Auto+Redeye (5 and 6) selectable.
-                case 3:
+                // Green mode leaves only Auto and Auto+Redeye (5 and 6) selectable.
+                case (int)DslrControl.exposureMode.Green:
                     fmtm = flashModeTabMask[1]; // greenMode
                     break;
                 case 2:
-                case 5:
-                case 15:
+                case (int)DslrControl.exposureMode.AV:
+                case (int)DslrControl.exposureMode.Sens:
                     fmtm = flashModeTabMask[2]; // Kx, Cont Hi
                     break;
-                case 4:
-                case 8:
-                case 9:
-                case 13:
+                case (int)DslrControl.exposureMode.TV:
+                case (int)DslrControl.exposureMode.Manual:
+                case (int)DslrControl.exposureMode.Bulb:
+                case (int)DslrControl.exposureMode.TAv:
                     fmtm = flashModeTabMask[3]; // Kx, timer,remote
                     break;
-                case 16:
+                case (int)DslrControl.exposureMode.X_Sync:
                     fmtm = flashModeTabMask[4]; // Kx, Timer 12s, Bkt. Timer
                     break;
-                case 0:
+                case (int)DslrControl.exposureMode.Program:
                 case 1:
                     fmtm = flashModeTabMask[5]; // Kx, all except timer/remote/green
                     break;
@@ -833,17 +833,17 @@ namespace PK_Tether {
             switch (exposure)
             {
                 case 6:
-                    exposureVal = 4;
+                    exposureVal = (int)DslrControl.exposureMode.TV;
                     break;
                 case 7:
                 case 10:
-                    exposureVal = 5;
+                    exposureVal = (int)DslrControl.exposureMode.AV;
                     break;
                 case 11:
-                    exposureVal = 8;
+                    exposureVal = (int)DslrControl.exposureMode.Manual;
                     break;
                 case 12:
-                    exposureVal = 9;
+                    exposureVal = (int)DslrControl.exposureMode.Bulb;
                     break;
                 default:
                     exposureVal = exposure;
