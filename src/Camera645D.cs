@@ -62,7 +62,7 @@ namespace PK_Tether {
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf) {
             // Keeps only the high four bits of byte 15. For example, 0x5A becomes 0x50.
-            status.operationState = (byte)((statusBuf[15] & 0xf0));
+            status.operationState = statusBuf[15] & 0xf0;
             // Big-endian: byte 30 is the high byte and byte 31 the low byte.
             status.bufmask = (statusBuf[30] << 8) | statusBuf[31];
             status.userMode = getInt32(statusBuf, 36);

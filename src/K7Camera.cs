@@ -61,8 +61,7 @@ namespace PK_Tether
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf)
         {
-            // The high nibble alone can be at most 0xf0, so the checked cast never throws.
-            status.operationState = checked((byte)(statusBuf[15] & 0xf0));
+            status.operationState = statusBuf[15] & 0xf0;
             // Big-endian pair. For example, bytes 0x00 and 0x05 give 5.
             status.bufmask = statusBuf[30] << 8 | statusBuf[31];
             status.userMode = getInt32(statusBuf, 36);

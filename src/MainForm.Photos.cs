@@ -235,7 +235,7 @@ namespace PK_Tether
                         buttonSelectPrev.Enabled = false;
                     }
                 } else {
-                    pictureBoxPhoto.Image = (Image) null;
+                    pictureBoxPhoto.Image = null;
                     photoSelected = -1;
                 }
                 
@@ -255,7 +255,7 @@ namespace PK_Tether
         void ButtonDeleteAllClick(object sender, EventArgs e) {
             pk_tether.dslr.deleteAllBuffers();
             flowLayoutPanelPictureBrowser.Controls.Clear();
-            pictureBoxPhoto.Image = (Image) null;
+            pictureBoxPhoto.Image = null;
             photoSelected = -1;
         }
         #endregion
@@ -370,7 +370,7 @@ namespace PK_Tether
 
             // The histogram is cleared on every view update and rebuilt only if its checkbox is
             // checked.
-            pictureBoxHistogram.Image = (Image)null;
+            pictureBoxHistogram.Image = null;
             if (pictureBoxPhoto.Image != null)
             {
                 // calculate view value
@@ -453,7 +453,7 @@ namespace PK_Tether
         #endregion //UpdatePhotoView
         #region Clear PhotoBrowser and mainPhoto
         private void clearPictureBox(int photoNumber) {
-            photoBrowserPhotos[photoNumber].Image = (Image) null;
+            photoBrowserPhotos[photoNumber].Image = null;
             photoBrowserPhotos[photoNumber].dateAndTime = "";
             photoBrowserPhotos[photoNumber].expParams = "";
 
@@ -767,7 +767,7 @@ namespace PK_Tether
         {
             // The histogram is computed here only when none exists yet and a photo is shown.
             // Otherwise the one built by UpdatePhotoView is reused.
-            if (checkBoxHistogram.Checked == true && pictureBoxHistogram.Image == (Image) null && pictureBoxPhoto.Image != (Image) null)
+            if (checkBoxHistogram.Checked == true && pictureBoxHistogram.Image == null && pictureBoxPhoto.Image != null)
             {
                 pictureBoxHistogram.Image = getHistogram(pictureBoxPhoto.Image);
             }

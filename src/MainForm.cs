@@ -196,7 +196,7 @@ namespace PK_Tether
                 }
 
                 buttonDriveMode.Enabled = true;
-                if (pk_tether.dslr.status.bracketingMode != (byte)DslrControl.bracketingValue_t.canon_common_bracket_Off)
+                if (pk_tether.dslr.status.bracketingMode != DslrControl.bracketingValue_t.canon_common_bracket_Off)
                 {
                     buttonBracketingCount.Enabled = true;
                     buttonBracketingValue.Enabled = true;
@@ -242,7 +242,7 @@ namespace PK_Tether
                     selectPreviousToolStripMenuItem.Enabled = false;
                 }
 
-                if (pk_tether.dslr.status.focusMode != (byte)DslrControl.sdkValue.canon_sdk_value_Off)
+                if (pk_tether.dslr.status.focusMode != DslrControl.sdkValue.canon_sdk_value_Off)
                 {
                     checkBoxAfForShutter.Enabled = true;
                     buttonAf.Enabled = true;
@@ -686,7 +686,7 @@ namespace PK_Tether
                         // whatever the camera reports.
                         if (DslrControl.exposureModeValue.canon_shoot_modeGREEN == pk_tether.dslr.status.exposureMode)
                         {
-                            buttonWB.Text = pk_tether.dslr.camera.whiteBalance((int)DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_Auto);
+                            buttonWB.Text = pk_tether.dslr.camera.whiteBalance(DslrControl.cameraCommonIndexValue.canon_common_index_whiteBalance_Auto);
                         }
                         else
                         {
@@ -735,19 +735,19 @@ namespace PK_Tether
 
                         switch (displayedStatus.afPoint)
                         {
-                            case (byte)DslrControl.focusPointValue.canon_sdk_focus_point_auto_selection_multi:
+                            case DslrControl.focusPointValue.canon_sdk_focus_point_auto_selection_multi:
                                 labelAFPoint.Image = ((System.Drawing.Image)(resources.GetObject("AFPointsAuto")));
                                 break;
 
-                            case (byte)DslrControl.focusPointValue.canon_sdk_focus_point_manual_selection_multi:
+                            case DslrControl.focusPointValue.canon_sdk_focus_point_manual_selection_multi:
                                 labelAFPoint.Image = ((System.Drawing.Image)(resources.GetObject("AFPointsSelected")));
                                 break;
 
-                            case (byte)DslrControl.focusPointValue.canon_sdk_focus_point_center:
+                            case DslrControl.focusPointValue.canon_sdk_focus_point_center:
                                 labelAFPoint.Image = ((System.Drawing.Image)(resources.GetObject("AFPointsCenter")));
                                 break;
 
-                            case (byte)DslrControl.focusPointValue.canon_sdk_focus_point_auto_selection11:
+                            case DslrControl.focusPointValue.canon_sdk_focus_point_auto_selection11:
                                 labelAFPoint.Image = ((System.Drawing.Image)(resources.GetObject("AFPointsAuto11")));
                                 break;
 
@@ -765,9 +765,9 @@ namespace PK_Tether
                         // While bracketing is on, the drive text changes only for single drive,
                         // where camera entry 8 is shown; other drive values keep the text they had
                         // before.
-                        if (pk_tether.dslr.status.bracketingMode != (byte)DslrControl.bracketingValue_t.canon_common_bracket_Off)
+                        if (pk_tether.dslr.status.bracketingMode != DslrControl.bracketingValue_t.canon_common_bracket_Off)
                         {
-                            if ((byte)DslrControl.driveValue_t.canon_drive_single == displayedStatus.driveMode)
+                            if (DslrControl.driveValue_t.canon_drive_single == displayedStatus.driveMode)
                             {
                                 buttonDriveMode.Text = pk_tether.dslr.camera.driveMode(8);
                             }
@@ -812,15 +812,15 @@ namespace PK_Tether
                         displayedStatus.AEMode = pk_tether.dslr.status.AEMode;
                         switch (displayedStatus.AEMode)
                         {
-                            case (byte)DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_multi:
+                            case DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_multi:
                                 labelAEMode.Image = ((System.Drawing.Image)(resources.GetObject("ExpMeterMulti")));
                                 break;
 
-                            case (byte)DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_center_weight:
+                            case DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_center_weight:
                                 labelAEMode.Image = ((System.Drawing.Image)(resources.GetObject("ExpMeterCenterWeight")));
                                 break;
 
-                            case (byte)DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_spot:
+                            case DslrControl.AEModeSelectValue.canon_sdk_ae_mode_select_spot:
                                 labelAEMode.Image = ((System.Drawing.Image)(resources.GetObject("ExpMeterSpot")));
                                 break;
 
@@ -922,7 +922,7 @@ namespace PK_Tether
             for (int p = 0; p < photoBrowserPhotos.Length; p++)
             {
                 photoBrowserPhotos[p].BackColor = Color.LightGray;
-                if ((object)tmp == (object)photoBrowserPhotos[p])
+                if (tmp == photoBrowserPhotos[p])
                 {
                     photoSelected = p;
                     photoBrowserPhotos[photoSelected].BackColor = Color.Black;

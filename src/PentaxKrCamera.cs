@@ -69,9 +69,9 @@ namespace PK_Tether {
         {
             // Same layout as the K-X up to offset 356. The lens fields below sit 4 bytes later
             // than on the K-X.
-            status.operationState = (byte)(statusBuf[15] & 0xf0);
+            status.operationState = statusBuf[15] & 0xf0;
             //
-            status.bufmask = (UInt16)((statusBuf[30] << 8) | statusBuf[31]); // Mask of changed settings: 0 - changed
+            status.bufmask = (statusBuf[30] << 8) | statusBuf[31]; // Mask of changed settings: 0 - changed
             //
             status.userMode = getInt32(statusBuf, 36); // 0 - Program, 1 - Green, 2 - Tv, 3 - Av, 4 - TAv, 5 - Sv, 6 - Bulb,
             // 7 - Manual, 8 - X_Sync

@@ -70,9 +70,9 @@ namespace PK_Tether
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf)
         {
             // Keeps only the high nibble of byte 15 as the operation state.
-            status.operationState = (byte)(statusBuf[15] & 0xf0);
+            status.operationState = statusBuf[15] & 0xf0;
             //
-            status.bufmask = (UInt16)((statusBuf[30] << 8) | statusBuf[31]); // Mask of changed settings: 0 - changed
+            status.bufmask = (statusBuf[30] << 8) | statusBuf[31]; // Mask of changed settings: 0 - changed
             //
             status.userMode = getInt32(statusBuf, 36); // 0 - Program, 1 - Green, 2 - Tv, 3 - Av, 4 - TAv, 5 - Sv, 6 - Bulb,
             // 7 - Manual, 8 - X_Sync

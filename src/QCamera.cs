@@ -61,7 +61,7 @@ namespace PK_Tether {
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf) {
             // Keeps only the high four bits of byte 15. For example, 0xC3 becomes 0xC0.
-            status.operationState = (byte)((statusBuf[15] & 0xf0));
+            status.operationState = statusBuf[15] & 0xf0;
             // Big-endian 16-bit value built from bytes 30 and 31.
             status.bufmask = (statusBuf[30] << 8) | statusBuf[31];
             status.userMode = getInt32(statusBuf, 36);

@@ -67,9 +67,8 @@ namespace PK_Tether
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf)
         {
-            // The mask keeps only the high nibble, so the value never exceeds 0xf0 and the checked
-            // cast cannot overflow.
-            status.operationState = checked((byte)(statusBuf[15] & 0xf0));
+            // The mask keeps only the high nibble of byte 15.
+            status.operationState = statusBuf[15] & 0xf0;
             // Two bytes are combined big-endian. For example, 0x01 and 0x02 give 0x0102, which is
             // 258.
             status.bufmask = statusBuf[30] << 8 | statusBuf[31];
