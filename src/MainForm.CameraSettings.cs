@@ -97,7 +97,6 @@ namespace PK_Tether
 		{
 			comboBoxDrive.Items.Clear();
 			int driveModeIndex = 0;
-			driveModeIndex = 0;
 			string valueString;
 			// Walks camera indexes until the name lookup returns an empty string, which ends the
 			// list. The list depends on the current exposure mode.
@@ -226,11 +225,9 @@ namespace PK_Tether
 		private void setSoftwareBracketingCountTab()
 		{
 			comboBoxSoftwareBracketingCount.Items.Clear();
-			string str;
 			// Offers the odd counts 3, 5 and 7.
 			for (int i = 3; i <= 7; i += 2) {
-				str = i.ToString();
-				comboBoxSoftwareBracketingCount.Items.Add(str);
+				comboBoxSoftwareBracketingCount.Items.Add(i.ToString());
 			}
 			comboBoxSoftwareBracketingCount.SelectedIndex = 0;
 		}
@@ -405,7 +402,6 @@ namespace PK_Tether
 			int isoM;
 			int isoMi;
 			int isoMa;
-			int index = comboBoxIsoMode.SelectedIndex;
 
 			if (comboBoxIsoMode.SelectedIndex != 0) {
 				isoM = 0;
@@ -455,7 +451,6 @@ namespace PK_Tether
 			int isoM;
 			int isoMi;
 			int isoMa;
-			int index = comboBoxIsoMode.SelectedIndex;	// mode
 
 			// In auto ISO this picker sets the auto minimum. In manual ISO it sets the fixed ISO.
 			if (0 == pk_tether.dslr.status.isoManual) {
@@ -600,10 +595,9 @@ namespace PK_Tether
 		void ComboBoxFlashCompSelectedIndexChanged(object sender, EventArgs e)
 		{
 			DslrControl.valueNomDenom_t flashComp;
-			float tempFlashComp = flashCompTab[comboBoxFlashComp.SelectedIndex];
 			// Converts 1/256 EV to tenths for the camera. For example, 128 becomes 0.5, which
 			// becomes 5.
-			flashComp.nom = (int)(Math.Round(tempFlashComp / 256.0f, 1) * 10);
+			flashComp.nom = (int)(Math.Round(flashCompTab[comboBoxFlashComp.SelectedIndex] / 256.0f, 1) * 10);
 			flashComp.denom = 10;
 			pk_tether.dslr.setFlashComp(flashComp);
 			comboBoxFlashComp.Visible = false;

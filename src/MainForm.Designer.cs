@@ -460,8 +460,7 @@ namespace PK_Tether
                         this.resetZoomWithNewPhotoToolStripMenuItem.Checked = Boolean.Parse(settingsFileStream.ReadLine());
                         this.disablePreviewWithAutosaveToolStripMenuItem.Checked = Boolean.Parse(settingsFileStream.ReadLine());
 
-                        if (!(this.checkBoxAutosave.Checked) || (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
-                        else { pk_tether.dslr.disablePreview(true); }
+                        if (this.checkBoxAutosave.Checked && disablePreviewWithAutosaveToolStripMenuItem.Checked) { pk_tether.dslr.disablePreview(true); }
                         
                         if ("debug" == settingsFileStream.ReadLine())
                         {
@@ -507,8 +506,7 @@ namespace PK_Tether
                         this.checkBoxHistogram.Checked = Boolean.Parse(settingsFileStream.ReadLine());
 
 
-                        if (!(this.checkBoxAutosave.Checked) || (!disablePreviewWithAutosaveToolStripMenuItem.Checked)) { }
-                        else { pk_tether.dslr.disablePreview(true); }
+                        if (this.checkBoxAutosave.Checked && disablePreviewWithAutosaveToolStripMenuItem.Checked) { pk_tether.dslr.disablePreview(true); }
 
                         if ("debug" == settingsFileStream.ReadLine())
                         {
@@ -539,9 +537,8 @@ namespace PK_Tether
             {
                 System.IO.FileStream settingsFile = new System.IO.FileStream("settings.cfg", System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader settingsFileStream = new System.IO.StreamReader(settingsFile);
-                string s;
                 string lang;
-                s = settingsFileStream.ReadLine();
+                settingsFileStream.ReadLine();
                 lang = settingsFileStream.ReadLine();
                 if (("en" == lang) || ("pl" == lang) || ("de" == lang) || ("ja" == lang) || ("ru" == lang)|| ("es" == lang)|| ("fr" == lang)|| ("it" == lang) || ("sv" == lang))
                 {

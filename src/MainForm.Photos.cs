@@ -604,8 +604,7 @@ namespace PK_Tether
             // afterwards, so it already appears in the chosen language.
             language = new CultureInfo(languageString);
             Thread.CurrentThread.CurrentUICulture = language;
-            string infoString = resources.GetString("MsgChangeLanguage");
-            MessageBox.Show(infoString);
+            MessageBox.Show(resources.GetString("MsgChangeLanguage"));
             DebugTrace("setNewLanguage language: " + language);
         }
         #endregion

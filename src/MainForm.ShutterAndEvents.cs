@@ -361,12 +361,12 @@ namespace PK_Tether
 					{
 						if(false == radioButtonShuttterButtonModeTimer.Checked)
 						{
-							DialogResult result = MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbModeError") );
+							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbModeError") );
 							startStop = false;
 						}
 						else if(Int32.Parse(textBoxBulbTimeout.Text) > Int32.Parse(textBoxPeriodicShootingPeriod.Text))
 						{
-							DialogResult result = MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbTimeoutError") );
+							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbTimeoutError") );
 							startStop = false;
 						}
 					}
@@ -389,7 +389,7 @@ namespace PK_Tether
 						}
 						else
 						{
-							DialogResult result = MessageBox.Show(resources.GetString("StringWrongPeriodicShooting"));
+							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting"));
 							startStop = false;
 						}
 

@@ -508,19 +508,17 @@ namespace PK_Tether
                 {
                     if (displayedStatus.exposureMode != pk_tether.dslr.status.exposureMode)
                     {
-                        {
-                            displayedStatus.exposureMode = pk_tether.dslr.status.exposureMode;
-                            buttonExposureMode.Text = ((DslrControl.exposureMode)displayedStatus.exposureMode).ToString();
-                            setIsoTab();
-                            setDriveModeTab();
-                            setFlashModeTab();
-                            needSetVis = true;
-                            // Setting these cached fields to 0xFF makes the EV and white-balance
-                            // blocks further down redraw in this same pass, since their text
-                            // depends on the exposure mode that just changed.
-                            displayedStatus.exposureMeterForManualMode = 0xFF;
-                            displayedStatus.whiteBalance = 0xFF;
-                        }
+                        displayedStatus.exposureMode = pk_tether.dslr.status.exposureMode;
+                        buttonExposureMode.Text = ((DslrControl.exposureMode)displayedStatus.exposureMode).ToString();
+                        setIsoTab();
+                        setDriveModeTab();
+                        setFlashModeTab();
+                        needSetVis = true;
+                        // Setting these cached fields to 0xFF makes the EV and white-balance
+                        // blocks further down redraw in this same pass, since their text
+                        // depends on the exposure mode that just changed.
+                        displayedStatus.exposureMeterForManualMode = 0xFF;
+                        displayedStatus.whiteBalance = 0xFF;
                     }
                     if ((displayedStatus.lensMaxAperture.nom != pk_tether.dslr.status.lensMaxAperture.nom) ||
                         (displayedStatus.lensMinAperture.nom != pk_tether.dslr.status.lensMinAperture.nom))
@@ -670,8 +668,7 @@ namespace PK_Tether
                         // Flash compensation is in 1/256 units: 384 gives "1.5" and -128 gives " -
                         // 0.5". The comma is replaced so locales with a decimal comma still show a
                         // point.
-                        float z = (float)displayedStatus.flashCompensation;
-                        buttonFlashComp.Text += Math.Abs(Math.Round((z / 256.0f), 1)).ToString("0.0");
+                        buttonFlashComp.Text += Math.Abs(Math.Round((displayedStatus.flashCompensation / 256.0f), 1)).ToString("0.0");
                         buttonFlashComp.Text = buttonFlashComp.Text.Replace(",", ".");
                     }
                     if ((displayedStatus.whiteBalance != pk_tether.dslr.status.whiteBalance) ||

@@ -24,7 +24,6 @@ namespace PK_Tether
 
 // now write "F:n.n : 1/ms" below picture
             Font drawFont = new Font("Segoe UI", 10, FontStyle.Regular);
-            SizeF sizeF = pe.Graphics.MeasureString(expParams, drawFont);
             // This band sits in the 25 pixels reserved under the picture when the thumbnail is
             // sized.
             RectangleF rF = new RectangleF(5, Height - 25, Width - 10, 15);
