@@ -82,14 +82,14 @@ namespace PK_Tether
 			}
 
 			comboBoxEv.Items.Clear();
-			string sss;
+			string evText;
 			for (int i = 0; i < exposureCompTab.Length; i++) {
 				if (exposureCompTab[i] < 0) {
-					sss = "- " + Math.Abs(exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
+					evText = "- " + Math.Abs(exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
 				} else {
-					sss = (exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
+					evText = (exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
 				}
-				comboBoxEv.Items.Add(sss);
+				comboBoxEv.Items.Add(evText);
 			}
 		}
 
@@ -121,10 +121,10 @@ namespace PK_Tether
 			comboBoxBracketingCount.Items.Add("5");
 
 			comboBoxBracketingValue.Items.Clear();
-			string sss;
+			string bracketingText;
 			for (int i = 0; i < exposureCompTab.Length / 2; i++) {
-				sss = "+/- " + Math.Abs(exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
-				comboBoxBracketingValue.Items.Add(sss);
+				bracketingText = "+/- " + Math.Abs(exposureCompTab[i] / 10) + "." + Math.Abs(exposureCompTab[i] % 10);
+				comboBoxBracketingValue.Items.Add(bracketingText);
 			}
 		}
 
@@ -234,17 +234,17 @@ namespace PK_Tether
 
 		private void setSoftwareBracketingStepTab()
 		{
-			string[] itemForeV = new string[] { "+/- 0.3", "+/- 0.7", "+/- 1.0", "+/- 1.3", "+/- 1.7", "+/- 2.0", "+/- 2.3", "+/- 2.7", "+/- 3.0" };
-			string[] itemUnForeV = new string[] { "+/- 0.5", "+/- 1.0", "+/- 1.5", "+/- 2.0", "+/- 2.5", "+/- 3.0" };
-			string[] selectedItem;
+			string[] stepItemsThirdEv = new string[] { "+/- 0.3", "+/- 0.7", "+/- 1.0", "+/- 1.3", "+/- 1.7", "+/- 2.0", "+/- 2.3", "+/- 2.7", "+/- 3.0" };
+			string[] stepItemsHalfEv = new string[] { "+/- 0.5", "+/- 1.0", "+/- 1.5", "+/- 2.0", "+/- 2.5", "+/- 3.0" };
+			string[] stepItems;
 			if (1 == pk_tether.dslr.status.evSteps) {
-				selectedItem = itemForeV;
+				stepItems = stepItemsThirdEv;
 			} else {
-				selectedItem = itemUnForeV;
+				stepItems = stepItemsHalfEv;
 			}
 			comboBoxSoftwareBracketingStep.Items.Clear();
-			for (int i = 0; i < selectedItem.Length; i++) {
-				comboBoxSoftwareBracketingStep.Items.Add(selectedItem[i]);
+			for (int i = 0; i < stepItems.Length; i++) {
+				comboBoxSoftwareBracketingStep.Items.Add(stepItems[i]);
 			}
 			comboBoxSoftwareBracketingStep.SelectedIndex = 0;
 		}
@@ -385,12 +385,12 @@ namespace PK_Tether
 
 		void ButtonIsoModeClick(object sender, EventArgs e)
 		{
-			int iso = 0;
+			int modeIndex = 0;
 			comboBoxIsoMode.SelectedIndexChanged -= this.ComboBoxIsoModeSelectedIndexChanged;
 			if (0 == pk_tether.dslr.status.isoManual) {
-				iso = 1;
+				modeIndex = 1;
 			}
-			comboBoxIsoMode.SelectedIndex = iso;
+			comboBoxIsoMode.SelectedIndex = modeIndex;
 			comboBoxIsoMode.Visible = true;
 			comboBoxIsoMode.Focus();
 			comboBoxIsoMode.SelectedIndexChanged += new System.EventHandler(ComboBoxIsoModeSelectedIndexChanged);
@@ -399,18 +399,18 @@ namespace PK_Tether
 
 		void ComboBoxIsoModeSelectedIndexChanged(object sender, EventArgs e)
 		{
-			int isoM;
-			int isoMi;
-			int isoMa;
+			int iso;
+			int autoMin;
+			int autoMax;
 
 			if (comboBoxIsoMode.SelectedIndex != 0) {
-				isoM = 0;
+				iso = 0;
 			} else {
-				isoM = pk_tether.dslr.status.iso;
+				iso = pk_tether.dslr.status.iso;
 			}
-			isoMi = pk_tether.dslr.status.isoAutoMin;
-			isoMa = pk_tether.dslr.status.isoAutoMax;
-			pk_tether.dslr.setIso(isoM, isoMi, isoMa);
+			autoMin = pk_tether.dslr.status.isoAutoMin;
+			autoMax = pk_tether.dslr.status.isoAutoMax;
+			pk_tether.dslr.setIso(iso, autoMin, autoMax);
 			comboBoxIsoMode.Visible = false;
 			comboBoxIsoMode.SelectedIndexChanged -= this.ComboBoxIsoModeSelectedIndexChanged;
 		}
@@ -448,21 +448,21 @@ namespace PK_Tether
 
 		void ComboBoxIsoMinSelectedIndexChanged(object sender, EventArgs e)
 		{
-			int isoM;
-			int isoMi;
-			int isoMa;
+			int iso;
+			int autoMin;
+			int autoMax;
 
 			// In auto ISO this picker sets the auto minimum. In manual ISO it sets the fixed ISO.
 			if (0 == pk_tether.dslr.status.isoManual) {
-				isoM = 0;
-				isoMi = int.Parse(comboBoxIsoMin.SelectedItem.ToString());
-				isoMa = pk_tether.dslr.status.isoAutoMax;
+				iso = 0;
+				autoMin = int.Parse(comboBoxIsoMin.SelectedItem.ToString());
+				autoMax = pk_tether.dslr.status.isoAutoMax;
 			} else {
-				isoM = int.Parse(comboBoxIsoMin.SelectedItem.ToString());
-				isoMi = pk_tether.dslr.status.isoAutoMin;
-				isoMa = pk_tether.dslr.status.isoAutoMax;
+				iso = int.Parse(comboBoxIsoMin.SelectedItem.ToString());
+				autoMin = pk_tether.dslr.status.isoAutoMin;
+				autoMax = pk_tether.dslr.status.isoAutoMax;
 			}
-			pk_tether.dslr.setIso(isoM, isoMi, isoMa);
+			pk_tether.dslr.setIso(iso, autoMin, autoMax);
 			comboBoxIsoMin.Visible = false;
 			comboBoxIsoMin.SelectedIndexChanged -= this.ComboBoxIsoMinSelectedIndexChanged;
 		}
@@ -484,20 +484,20 @@ namespace PK_Tether
 
 		void ComboBoxIsoMaxSelectedIndexChanged(object sender, EventArgs e)
 		{
-			int isoM;
-			int isoMi;
-			int isoMa;
+			int iso;
+			int autoMin;
+			int autoMax;
 			int index = comboBoxIsoMode.SelectedIndex;
 			if (comboBoxIsoMode.SelectedIndex != 0) {
-				isoM = 0;
-				isoMi = pk_tether.dslr.status.isoAutoMin;
-				isoMa = int.Parse((string)comboBoxIsoMax.SelectedItem);
+				iso = 0;
+				autoMin = pk_tether.dslr.status.isoAutoMin;
+				autoMax = int.Parse((string)comboBoxIsoMax.SelectedItem);
 			} else {
-				isoM = isoTab[index];
-				isoMi = pk_tether.dslr.status.isoAutoMin;
-				isoMa = pk_tether.dslr.status.isoAutoMax;
+				iso = isoTab[index];
+				autoMin = pk_tether.dslr.status.isoAutoMin;
+				autoMax = pk_tether.dslr.status.isoAutoMax;
 			}
-			pk_tether.dslr.setIso(isoM, isoMi, isoMa);
+			pk_tether.dslr.setIso(iso, autoMin, autoMax);
 			comboBoxIsoMax.Visible = false;
 			comboBoxIsoMax.SelectedIndexChanged -= this.ComboBoxIsoMaxSelectedIndexChanged;
 		}
@@ -557,8 +557,8 @@ namespace PK_Tether
 
 		void ComboBoxFlashModeSelectedIndexChanged(object sender, EventArgs e)
 		{
-			int index = pk_tether.dslr.camera.flashModeIndexToValue(comboBoxFlashMode.SelectedIndex, displayedStatus.exposureMode);
-			pk_tether.dslr.setFlashMode(index);
+			int flashModeValue = pk_tether.dslr.camera.flashModeIndexToValue(comboBoxFlashMode.SelectedIndex, displayedStatus.exposureMode);
+			pk_tether.dslr.setFlashMode(flashModeValue);
 			comboBoxFlashMode.Visible = false;
 			comboBoxFlashMode.SelectedIndexChanged -= this.ComboBoxFlashModeSelectedIndexChanged;
 		}
@@ -755,10 +755,10 @@ namespace PK_Tether
 			if (driveMode < 8) {
 				pk_tether.dslr.setDriveMode(driveMode);
 			} else if (driveMode == 8) {
-				DslrControl.valueNomDenom_t ss;
-				ss.nom = 20;
-				ss.denom = 10;
-				pk_tether.dslr.setBracketingMode(1, ss, 3);
+				DslrControl.valueNomDenom_t step;
+				step.nom = 20;
+				step.denom = 10;
+				pk_tether.dslr.setBracketingMode(1, step, 3);
 			} else {
 				MessageBox.Show(resources.GetString("MsgNotSupported"));
 			}

@@ -77,7 +77,7 @@ namespace PK_Tether
                                                                         new myPictureBox(),
                                                                         new myPictureBox()
                                                                         };
-        int bufNo = 0;
+        int testPreviewBufNo = 0;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Timer timerPeriodicCountdown;
         private System.Windows.Forms.Timer timerBulbCountdown;

@@ -547,9 +547,9 @@ namespace PK_Tether
         #endregion //Automatic Shooting
         #region buttonTest
         void ButtonTestClick(object sender, EventArgs e) {
-            pk_tether.dslr.testPreviewFromDisk(bufNo);
+            pk_tether.dslr.testPreviewFromDisk(testPreviewBufNo);
             // Each click moves on to the next buffer number.
-            bufNo++;
+            testPreviewBufNo++;
         }
         #endregion //buttonTest
         #region debug

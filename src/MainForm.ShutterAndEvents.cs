@@ -28,16 +28,16 @@ namespace PK_Tether
 		void savePhoto(int bufNo)
 		{
 			String filename = "";
-			Boolean v;
+			Boolean filenameFree;
 			int fmt = pk_tether.dslr.status.imageFormat;
 			int ftype = 0;
 
 			// The name is built without an extension; the extensions are added per format below.
-			v = getFilename(ref filename,bufNo);
+			filenameFree = getFilename(ref filename,bufNo);
 
-			DebugTrace("filename: " + filename + " " + v.ToString());
+			DebugTrace("filename: " + filename + " " + filenameFree.ToString());
 
-			if(v == true)
+			if(filenameFree == true)
 			{
 				// Format 0 is jpeg only, 1 is raw only, 2 saves both files from the same buffer
 				// under the same base name.
@@ -297,7 +297,7 @@ namespace PK_Tether
 			MethodInvoker action = delegate
 			{
 				// The saved photo leaves the camera's buffer and the browser.
-				new BufferRemover { Owner = this, bufNo = bufNo }.RemoveDeletedPhoto();
+				new BufferRemover { Owner = this, bufNo = bufNo }.RemoveSavedPhoto();
 
 				// In "Cont. Hi" mode the next release is triggered only after the previous photo
 				// has been saved, which chains the shots one after another.
@@ -341,9 +341,9 @@ namespace PK_Tether
 
 		void ButtonShutterMouseDown(object sender, MouseEventArgs e)
 		{
-			int i;
-			int j;
-			Boolean startStop = true;
+			int firstTvIndex;
+			int lastTvIndex;
+			Boolean releaseShutter = true;
 
 			// The button caption acts as the state: "Shutter" starts a new release, the stop
 			// captions end a running periodic series or bulb exposure.
@@ -362,16 +362,16 @@ namespace PK_Tether
 						if(false == radioButtonShuttterButtonModeTimer.Checked)
 						{
 							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbModeError") );
-							startStop = false;
+							releaseShutter = false;
 						}
 						else if(Int32.Parse(textBoxBulbTimeout.Text) > Int32.Parse(textBoxPeriodicShootingPeriod.Text))
 						{
 							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting") + '\n' + resources.GetString("StringBulbTimeoutError") );
-							startStop = false;
+							releaseShutter = false;
 						}
 					}
 
-					if(startStop)
+					if(releaseShutter)
 					{
 						if(Int32.Parse(textBoxPeriodicShootingPeriod.Text) > 0)
 						{
@@ -390,7 +390,7 @@ namespace PK_Tether
 						else
 						{
 							MessageBox.Show(resources.GetString("StringWrongPeriodicShooting"));
-							startStop = false;
+							releaseShutter = false;
 						}
 
 					}
@@ -412,7 +412,7 @@ namespace PK_Tether
 
 				buttonShutter.Text = resources.GetString("StringShutter");
 
-				startStop = false;
+				releaseShutter = false;
 			}
 			else if(resources.GetString("StringShutterStopBulb") == buttonShutter.Text)
 			{
@@ -425,11 +425,11 @@ namespace PK_Tether
 
 				buttonShutter.Text = resources.GetString("StringShutter");
 
-				startStop = false;
+				releaseShutter = false;
 			}
 			else
 			{
-				startStop = false;
+				releaseShutter = false;
 			}
 
 			if(("Cont. Hi" == buttonDriveMode.Text)
@@ -448,13 +448,13 @@ namespace PK_Tether
 					softwareBracketingOrgTvComboBoxIndex = getCurrentTvComboBoxIndex();
 					// The series spans step times count combo entries on each side of the current
 					// Tv. Example: current index 20, step index 0 (step 1), count index 1 (count
-					// 2) gives i = 18 and j = 22. Requiring i > 0 keeps the series off index 0,
-					// which holds the "Bulb" entry.
-					i = softwareBracketingOrgTvComboBoxIndex - (comboBoxSoftwareBracketingStep.SelectedIndex+1)*(comboBoxSoftwareBracketingCount.SelectedIndex+1);
-					j = softwareBracketingOrgTvComboBoxIndex + (comboBoxSoftwareBracketingStep.SelectedIndex+1)*(comboBoxSoftwareBracketingCount.SelectedIndex+1);
-					if((i>0) && (j<comboBoxTv.Items.Count))
+					// 2) gives firstTvIndex = 18 and lastTvIndex = 22. Requiring firstTvIndex > 0 keeps
+					// the series off index 0, which holds the "Bulb" entry.
+					firstTvIndex = softwareBracketingOrgTvComboBoxIndex - (comboBoxSoftwareBracketingStep.SelectedIndex+1)*(comboBoxSoftwareBracketingCount.SelectedIndex+1);
+					lastTvIndex = softwareBracketingOrgTvComboBoxIndex + (comboBoxSoftwareBracketingStep.SelectedIndex+1)*(comboBoxSoftwareBracketingCount.SelectedIndex+1);
+					if((firstTvIndex>0) && (lastTvIndex<comboBoxTv.Items.Count))
 					{
-						softwareBracketingIndex = i;
+						softwareBracketingIndex = firstTvIndex;
 					}
 					else
 					{
@@ -469,7 +469,7 @@ namespace PK_Tether
 				}
 			}
 
-			if(startStop)
+			if(releaseShutter)
 			{
 				handleShutterRelease();
 			}
@@ -966,7 +966,7 @@ namespace PK_Tether
 		{
 			int minA, maxA;
 			int i;
-			String stringTab;
+			String itemText;
 
 			minA = pk_tether.dslr.status.lensMinAperture.nom;
 			maxA = pk_tether.dslr.status.lensMaxAperture.nom;
@@ -991,8 +991,8 @@ namespace PK_Tether
 				if((lensApertureTab[i]>=minA) && (lensApertureTab[i]<= maxA))
 				{
 					// Aperture values are stored in tenths, e.g. 56 is shown as "5.6".
-					stringTab = (lensApertureTab[i]/10) + "." + (lensApertureTab[i]%10);
-					comboBoxAv.Items.Add(stringTab);
+					itemText = (lensApertureTab[i]/10) + "." + (lensApertureTab[i]%10);
+					comboBoxAv.Items.Add(itemText);
 					// The first match is the one that just made the list one item long.
 					if(1 == comboBoxAv.Items.Count)
 					{
@@ -1007,7 +1007,7 @@ namespace PK_Tether
 		void setShutterTab()
 		{
 			int i;
-			String stringTab;
+			String itemText;
 
 			if(1 == pk_tether.dslr.status.evSteps) // 1/3
 			{
@@ -1028,13 +1028,13 @@ namespace PK_Tether
 			{
 				// Values are in tenths, e.g. 300 is shown as "30.0"; a denominator of 125 is shown
 				// as "1/125".
-				stringTab = (shutterNomTab[i]/10) + "." + (shutterNomTab[i])%10;
-				comboBoxTv.Items.Add(stringTab);
+				itemText = (shutterNomTab[i]/10) + "." + (shutterNomTab[i])%10;
+				comboBoxTv.Items.Add(itemText);
 			}
 			for(i = 0; i<shutterDenomTab.Length; ++i)
 			{
-				stringTab = "1/" + shutterDenomTab[i];
-				comboBoxTv.Items.Add(stringTab);
+				itemText = "1/" + shutterDenomTab[i];
+				comboBoxTv.Items.Add(itemText);
 			}
 
 		} // setShutterTab()

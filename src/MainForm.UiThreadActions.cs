@@ -158,7 +158,7 @@ namespace PK_Tether
             public MainForm Owner;
             public int bufNo;
 
-            public void RemoveDeletedPhoto()
+            public void RemoveSavedPhoto()
             {
                 Owner.progressBarSaving.Visible = false;
                 Owner.progressBarSaving.Value = 0;

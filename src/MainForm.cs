@@ -21,23 +21,23 @@ namespace PK_Tether
             if(displayedStatus.connected)
             {
                 FileStream    fs  = new FileStream("autostart.cfg", FileMode.Create, FileAccess.Write);
-                StreamWriter  sw2 = new StreamWriter(fs);
+                StreamWriter  sw  = new StreamWriter(fs);
 
-                sw2.WriteLine(checkBoxAutostartEnable.Checked.ToString());
-                sw2.WriteLine(checkBoxPeriodicShootingEnable.Checked.ToString());
-                sw2.WriteLine(textBoxPeriodicShootingPeriod.Text);
-                sw2.WriteLine(checkBoxPeriodicShootingLimitEnable.Checked.ToString());
-                sw2.WriteLine(textBoxPeriodicShootingLimit.Text);
-                sw2.WriteLine(textBoxBulbTimeout.Text);
-                sw2.WriteLine(pk_tether.dslr.status.aperture.nom);
-                sw2.WriteLine(pk_tether.dslr.status.aperture.denom);
-                sw2.WriteLine(pk_tether.dslr.status.shutterSpeed.nom);
-                sw2.WriteLine(pk_tether.dslr.status.shutterSpeed.denom);
-                sw2.WriteLine(pk_tether.dslr.status.isoManual);
-                sw2.WriteLine(pk_tether.dslr.status.isoAutoMin);
-                sw2.WriteLine(pk_tether.dslr.status.isoAutoMax);
+                sw.WriteLine(checkBoxAutostartEnable.Checked.ToString());
+                sw.WriteLine(checkBoxPeriodicShootingEnable.Checked.ToString());
+                sw.WriteLine(textBoxPeriodicShootingPeriod.Text);
+                sw.WriteLine(checkBoxPeriodicShootingLimitEnable.Checked.ToString());
+                sw.WriteLine(textBoxPeriodicShootingLimit.Text);
+                sw.WriteLine(textBoxBulbTimeout.Text);
+                sw.WriteLine(pk_tether.dslr.status.aperture.nom);
+                sw.WriteLine(pk_tether.dslr.status.aperture.denom);
+                sw.WriteLine(pk_tether.dslr.status.shutterSpeed.nom);
+                sw.WriteLine(pk_tether.dslr.status.shutterSpeed.denom);
+                sw.WriteLine(pk_tether.dslr.status.isoManual);
+                sw.WriteLine(pk_tether.dslr.status.isoAutoMin);
+                sw.WriteLine(pk_tether.dslr.status.isoAutoMax);
 
-                sw2.Close();
+                sw.Close();
                 fs.Close();
             }
         }
@@ -616,22 +616,22 @@ namespace PK_Tether
                         displayedStatus.exposureCompensation.nom = pk_tether.dslr.status.exposureCompensation.nom;
                         displayedStatus.exposureCompensation.denom = pk_tether.dslr.status.exposureCompensation.denom;
                         displayedStatus.exposureMeterForManualMode = pk_tether.dslr.status.exposureMeterForManualMode;
-                        int tmp1, tmp2;
+                        int evNom, evDenom;
 
                         // In manual mode the button shows the meter reading in tenths of a stop,
                         // not the compensation. Example: a reading of -7 gives " - 0.7".
                         if (!(DslrControl.exposureModeValue.canon_shoot_modeMANUAL == displayedStatus.exposureMode))
                         {
-                            tmp1 = displayedStatus.exposureCompensation.nom;
-                            tmp2 = displayedStatus.exposureCompensation.denom;
+                            evNom = displayedStatus.exposureCompensation.nom;
+                            evDenom = displayedStatus.exposureCompensation.denom;
                         }
                         else
                         {
-                            tmp1 = displayedStatus.exposureMeterForManualMode;
-                            tmp2 = 10;
+                            evNom = displayedStatus.exposureMeterForManualMode;
+                            evDenom = 10;
                         }
 
-                        if (tmp1 < 0)
+                        if (evNom < 0)
                         {
                             buttonEv.Text = " - ";
                         }
@@ -642,9 +642,9 @@ namespace PK_Tether
 
                         // Whole part and remainder each use Math.Abs because the sign is already
                         // written; -15/10 would otherwise print "-1.-5".
-                        buttonEv.Text += Math.Abs(tmp1 / tmp2);
+                        buttonEv.Text += Math.Abs(evNom / evDenom);
                         buttonEv.Text += ".";
-                        buttonEv.Text += Math.Abs(tmp1 % tmp2);
+                        buttonEv.Text += Math.Abs(evNom % evDenom);
                     }
                     if (displayedStatus.flashMode != pk_tether.dslr.status.flashMode)
                     {
@@ -913,13 +913,13 @@ namespace PK_Tether
 
         private void photoBrowserPhotoClick(object sender, EventArgs e)
         {
-            myPictureBox tmp = (myPictureBox)sender;
+            myPictureBox clickedPhoto = (myPictureBox)sender;
             // Every thumbnail goes back to grey and only the clicked one is marked black. If the
             // sender is not in the list, photoSelected keeps its earlier value.
             for (int p = 0; p < photoBrowserPhotos.Length; p++)
             {
                 photoBrowserPhotos[p].BackColor = Color.LightGray;
-                if (tmp == photoBrowserPhotos[p])
+                if (clickedPhoto == photoBrowserPhotos[p])
                 {
                     photoSelected = p;
                     photoBrowserPhotos[photoSelected].BackColor = Color.Black;

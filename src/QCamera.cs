@@ -9,11 +9,11 @@ namespace PK_Tether {
         /// Entries are indexed by the camera's resolution value, and the final "" occupies the last
         /// index.
         /// </summary>
-        private string[] kxjpegResolutionTab = {
+        private string[] qjpegResolutionTab = {
             "12M", "10M", "6M", "2M", ""
         };
 
-        private string[] kxjpegQualityTab = {
+        private string[] qjpegQualityTab = {
             "* * *", "* *", "*", ""
         };
 
@@ -21,11 +21,11 @@ namespace PK_Tether {
         /// A 1 allows the white-balance mode at that index. Unlike the K2000 mask, the last three
         /// entries are enabled.
         /// </summary>
-        private int[] kxwhiteBalanceTabMask = {
+        private int[] qwhiteBalanceTabMask = {
             1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0, 0, 0, 1, 1, 1
         };
 
-        private int[] kxdriveModeTabMask = {
+        private int[] qdriveModeTabMask = {
             1, 1, 1, 1, 1, 1, 1, 0, 1, 0, 0, 0, 0, 1
         };
 
@@ -45,15 +45,15 @@ namespace PK_Tether {
             isoExtendedTab_1ev = getPartTab(allIsoTab_1ev, 100, 12800);
             exposureCompTab_1_3ev = getPartTab(allExposureCompTab_1_3ev, -30, 30);
             exposureCompTab_1_2ev = getPartTab(allExposureCompTab_1_2ev, -30, 30);
-            whiteBalanceTabMask = kxwhiteBalanceTabMask;
-            driveModeTabMask = kxdriveModeTabMask;
+            whiteBalanceTabMask = qwhiteBalanceTabMask;
+            driveModeTabMask = qdriveModeTabMask;
         }
 
         /// <summary>
         /// Indexes the table directly, so an out-of-range index throws.
         /// </summary>
-        public override string jpegResolution(int index) { return kxjpegResolutionTab[index]; }
-        public override string jpegQuality(int index) { return kxjpegQualityTab[index]; }
+        public override string jpegResolution(int index) { return qjpegResolutionTab[index]; }
+        public override string jpegQuality(int index) { return qjpegQualityTab[index]; }
 
         /// <summary>
         /// Same offsets as the 645D layout, but this one also reads bracketingCount and

@@ -210,12 +210,12 @@ namespace PK_Tether {
         {
             // Counting starts at -1, so the first enabled entry maps to list position 0.
             int cnt = -1;
-            Int32[] tun = driveModeTabMask;
+            Int32[] mask = driveModeTabMask;
 
             // Green mode uses the reduced green-mode mask instead of the model mask.
             if (exposureMode == (int)DslrControl.exposureMode.Green)
             {
-                tun = driveModeGreemTabMask;
+                mask = driveModeGreemTabMask;
             }
 
             // Counts the enabled slots up to and including the value. With the Kx mask (slot 7
@@ -223,7 +223,7 @@ namespace PK_Tether {
             // position of the previous enabled entry. A value above 13 throws.
             for (int i = 0; i <= value; i++)
             {
-                if (tun[i] == 1)
+                if (mask[i] == 1)
                 {
                     cnt++;
                 }
@@ -236,18 +236,18 @@ namespace PK_Tether {
         {
             int value = -1;
             int cnt = -1;
-            Int32[] tun = driveModeTabMask;
+            Int32[] mask = driveModeTabMask;
             if (exposureMode == (int)DslrControl.exposureMode.Green)
             {
-                tun = driveModeGreemTabMask;
+                mask = driveModeGreemTabMask;
             }
 
             // Walks to the index-th enabled slot. With the Kx mask, index 7 gives value 8. An
             // index past the last enabled slot stops at the last slot (13, the terminator).
-            while (cnt < index && value < tun.Length - 1)
+            while (cnt < index && value < mask.Length - 1)
             {
                 value++;
-                if (tun[value] == 1)
+                if (mask[value] == 1)
                 {
                     cnt++;
                 }
@@ -323,7 +323,7 @@ namespace PK_Tether {
             return flashModeTab[index];
         }
         //
-        private int[] flashModeTabMaskForDriveMode(int exposureMode)
+        private int[] flashModeTabMaskForExposureMode(int exposureMode)
         {
             // Picks the flash-mode mask by exposure mode. Codes not listed here fall back to the
             // all-enabled row.
@@ -366,7 +366,7 @@ namespace PK_Tether {
         {
             // An entry counts only if it is enabled both in the mode mask and in the all-modes row
             // 0.
-            Int32[] fmtm = flashModeTabMaskForDriveMode(exposureMode);
+            Int32[] fmtm = flashModeTabMaskForExposureMode(exposureMode);
             Int32[] fmtmAll = flashModeTabMask[0];
             int cnt = -1;
 
@@ -390,7 +390,7 @@ namespace PK_Tether {
         // konwe3ruje index tab na wartosc flashMode dla aparatu
         public int flashModeIndexToValue(int index, int exposureMode)
         {
-            Int32[] fmtm = flashModeTabMaskForDriveMode(exposureMode);
+            Int32[] fmtm = flashModeTabMaskForExposureMode(exposureMode);
             Int32[] fmtmAll = flashModeTabMask[0];
             int value = -1;
             int cnt = -1;
