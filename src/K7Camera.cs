@@ -118,7 +118,7 @@ namespace PK_Tether
 
         public override void readExtendedIsoStatus(ref DslrControl.status_t status)
         {
-            // This setting number is specific to the K-7.
+            // The K-x reads the same setting number.
             status.extendedIso = pk_tether.dslr.readOneSetting(335);
         }
 

@@ -71,7 +71,7 @@ namespace PK_Tether
 		/// <summary>
 		/// Exposure compensation values are in tenths of an EV. For example, -7 displays as "- 0.7"
 		/// and 13 displays as "1.3". The sign is written separately because integer division of a
-		/// value between -1 and -10 yields 0 and would lose the minus sign.
+		/// value between -1 and -9 yields 0 and would lose the minus sign.
 		/// </summary>
 		private void setExposureCompTab()
 		{

@@ -17,11 +17,11 @@ namespace PK_Tether
 {
 	public partial class MainForm : Form
 	{
-        #region CheckBoxSoftwareBracketing
+        #region bracketingCount
         void ComboBoxBracketingCountLeave(object sender, EventArgs e) {
             comboBoxBracketingCount.Visible = false;
         }
-        #endregion //CheckBoxSoftwareBracketing
+        #endregion //bracketingCount
         #region buttonBracketingValue
         void buttonBracketingValueClick(object sender, EventArgs e) {
             // The handler is detached while SelectedIndex is set from code, so that preset does
@@ -230,7 +230,7 @@ namespace PK_Tether
                 // deleted entry present.
                 if(flowLayoutPanelPictureBrowser.Controls.Count > 1) {
                     ButtonSelectNextClick(null, null);
-                    if(2 == flowLayoutPanelPictureBrowser.Controls.Count) {  //A not completed photo in browser just got deleted. It is (object)null.
+                    if(2 == flowLayoutPanelPictureBrowser.Controls.Count) {  // Only one thumbnail is left besides the deleted one.
                         buttonSelectNext.Enabled = false;
                         buttonSelectPrev.Enabled = false;
                     }
@@ -305,7 +305,7 @@ namespace PK_Tether
             photoBrowserPhotos[photoSelected].BackColor = Color.Black;
             updateMainPhoto(photoSelected);
         }
-        #endregion selectPrev
+        #endregion //selectPrevAndNext
 
         #region checkBoxAutosave
         void CheckBoxAutosaveCheckedChanged(object sender, EventArgs e) {

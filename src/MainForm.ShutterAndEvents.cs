@@ -200,8 +200,6 @@ namespace PK_Tether
 					// sometime, but I don't know why only read again
 					pk_tether.dslr.camera.readExtendedIsoStatus(ref pk_tether.dslr.status);
 
-					// The button text doubles as the shutter state, so it is reset here when the
-					// camera disconnects.
 					stringConnectionStatus = resources.GetString("StringConnected ");
 
 					
@@ -268,6 +266,8 @@ namespace PK_Tether
 					labelShutterTimeout1.Visible = false;
 					labelShutterTimeout2.Visible = false;
 
+					// The button text doubles as the shutter state, so it is reset here when the
+					// camera disconnects.
 					buttonShutter.Text = resources.GetString("StringShutter");
 				}
 				setButtonsVisability();

@@ -66,8 +66,7 @@ namespace PK_Tether
                     photo.expParams = exposure;
 
                     Size thumbSize = new Size();
-                    // 25 pixels stay free below the thumbnail for the exposure text drawn by
-                    // myPictureBox.
+                    // The thumbnail is 25 pixels lower than the browser panel.
                     thumbSize.Height = Owner.flowLayoutPanelPictureBrowser.Size.Height - 25;
                     float scale;
                     // Values below 4 (1 to 3) keep the sensor's landscape frame. Values 6 and 8

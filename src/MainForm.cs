@@ -899,8 +899,8 @@ namespace PK_Tether
         }
 
         /// <summary>
-        /// Runs on the form thread. PhotoLoader shows the photo in the browser and the main view,
-        /// then saves it to disk as well if autosave is on.
+        /// Called from the communication thread. PhotoLoader shows the photo in the browser and the
+        /// main view on the form thread, then saves it to disk as well if autosave is on.
         /// </summary>
         private void NewPhotoMade(int photoNo)
         {

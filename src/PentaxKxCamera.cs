@@ -30,7 +30,6 @@ namespace PK_Tether
         public PentaxKxCamera()
             : base()
         {
-            // Set before the getPartTab calls. getPartTab itself does not depend on cameraId.
             cameraId = PSLR_ID1_KX;
             cameraName = "K-X";
             //

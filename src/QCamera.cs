@@ -56,8 +56,7 @@ namespace PK_Tether {
         public override string jpegQuality(int index) { return qjpegQualityTab[index]; }
 
         /// <summary>
-        /// Same offsets as the 645D layout, but this one also reads bracketingCount and
-        /// jpegResolution.
+        /// Same offsets as the 645D layout, but this one also reads bracketingCount.
         /// </summary>
         public override void parseStatusData(ref DslrControl.status_t status, byte[] statusBuf) {
             // Keeps only the high four bits of byte 15. For example, 0xC3 becomes 0xC0.

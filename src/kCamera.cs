@@ -127,7 +127,7 @@ namespace PK_Tether {
 			//
 		protected Int32[] driveModeTabMask = { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 }; // wszystkie
 			//
-        protected int[] driveModeGreemTabMask = { 1, 0, 1, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 1 }; // Single/Timer 2s/remote/3s/M.UP remote
+        protected int[] driveModeGreemTabMask = { 1, 0, 1, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 1 }; // Single/Timer 12s/Timer 2s/Remote/Remote 3s
 			//
         private String[] focusModeTab = new String[]
 										{"MF", // 0
@@ -788,8 +788,8 @@ namespace PK_Tether {
         public Int32[] getPartTab(Int32[] tab, Int32 minVal, Int32 maxVal)
         {
             // If minVal is absent from tab, minIdx stays 0. If maxVal is absent, maxIdx stays 0,
-            // size becomes zero or negative, and the copy or the allocation throws. Both bounds
-            // must exist in tab, with minVal first.
+            // so the result holds at most tab[0], and the allocation throws when minIdx is above 1.
+            // Both bounds must exist in tab, with minVal first.
             int minIdx = 0;
             int maxIdx = 0;
             int idx = 0;

@@ -24,8 +24,7 @@ namespace PK_Tether
 
 // now write "F:n.n : 1/ms" below picture
             Font drawFont = new Font("Segoe UI", 10, FontStyle.Regular);
-            // This band sits in the 25 pixels reserved under the picture when the thumbnail is
-            // sized.
+            // The band lies over the bottom of the picture.
             RectangleF rF = new RectangleF(5, Height - 25, Width - 10, 15);
             StringFormat strformat = new StringFormat();
             strformat.Alignment = StringAlignment.Near;
