@@ -318,7 +318,7 @@ namespace CameraStub
 						return Illegal;
 					}
 					focused = 1;
-					// With the bulb open the full press only starts that exposure; [10 0D](0) takes the picture.
+					// With the bulb open a full press takes no picture; [10 0D](0) takes it.
 					return A(0) == 1 || bulbOpen || Shoot(null) ? Done : Rejected;
 				case 0x1007: Green(); return Done;
 				case 0x100C:
