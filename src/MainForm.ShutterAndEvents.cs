@@ -354,9 +354,8 @@ namespace PK_Tether
 
 				if(checkBoxPeriodicShootingEnable.Checked)
 				{
-					// Periodic bulb shooting needs the timer mode and a
-					// bulb time no longer than the period, otherwise the shutter would still be
-					// open when the next shot is due.
+					// Periodic bulb shooting needs the timer mode and a bulb time no longer than the
+					// period, otherwise the shutter would still be open when the next shot is due.
 					if(exposureModeValue.canon_shoot_modeBULB == pk_tether.dslr.status.exposureMode)
 					{
 						if(false == radioButtonShuttterButtonModeTimer.Checked)
