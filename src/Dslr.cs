@@ -621,8 +621,9 @@ namespace DslrControl
 		/// </summary>
 		public void testPreviewFromDisk(int buffer)
 		{
+			byte[] testJpeg = File.ReadAllBytes("test.jpg");
 			previewStreamSemaphore.WaitOne();
-			previewMemoryStream = new MemoryStream(File.ReadAllBytes("test.jpg"));
+			previewMemoryStream = new MemoryStream(testJpeg);
 			previewStreamSemaphore.Release();
 			if (newPhotoMade != null)
 				newPhotoMade(buffer);

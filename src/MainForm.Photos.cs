@@ -600,11 +600,10 @@ namespace PK_Tether
 
         //Change displayed language
         private void setNewLanguage() {
-            // Only the UI culture of the current thread changes. The message is looked up
-            // afterwards, so it already appears in the chosen language.
+            // The running window keeps its UI culture; the message is looked up in the
+            // chosen language, which is used from the next start.
             language = new CultureInfo(languageString);
-            Thread.CurrentThread.CurrentUICulture = language;
-            MessageBox.Show(resources.GetString("MsgChangeLanguage"));
+            MessageBox.Show(resources.GetString("MsgChangeLanguage", language));
             DebugTrace("setNewLanguage language: " + language);
         }
         #endregion

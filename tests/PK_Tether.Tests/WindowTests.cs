@@ -159,6 +159,8 @@ namespace PK_Tether.Tests
 					Assert.Equal(i + 1, first.Messages.Count);
 					Assert.StartsWith(texts[i], first.Messages[i]);
 				}
+				first.Shutter();
+				Assert.True(first.WaitFor(() => first.Photos == 1), "no picture after the language picks");
 			}
 			Assert.Equal("sv", Cfg(first)[1]);
 			using (App app = App.Start(File.ReadAllText(Path.Combine(first.Dir, "settings.cfg"))))
@@ -218,8 +220,9 @@ namespace PK_Tether.Tests
 				Assert.Contains(list.Items.Cast<string>(), s => s.EndsWith("test [00 04] -> 00 01 2E 76 00 01 29 62"));
 				Assert.Equal(list.Items.Count - 1, list.SelectedIndex);
 
+				Assert.IsType<FileNotFoundException>(Assert.Throws<TargetInvocationException>(() => app.Click("buttonTest")).InnerException);
 				app.Shutter();
-				Assert.True(app.WaitFor(() => File.Exists("IMG0000.jpg") && app.Photos == 0));
+				Assert.True(app.WaitFor(() => File.Exists("IMG0000.jpg") && app.Photos == 0), "no picture after a Test preview without test.jpg");
 				File.Copy("IMG0000.jpg", "test.jpg");
 				app.Get<CheckBox>("checkBoxAutosave").Checked = false;
 				app.Click("buttonTest");
